@@ -6,10 +6,7 @@ using SportsDriveRecorder.Controls;
 using SportsDriveRecorder.Types;
 using SportsDriveRecorder.Const;
 using DataLibrary.Pictures.Types;
-using DataLibrary.MapKit.Types;
-using DataLibrary.Pictures.Const;
 using DataLibrary.Util;
-using DataLibrary.Setting.Util;
 using DataLibrary;
 using System.ComponentModel;
 using System.Runtime.ExceptionServices;
@@ -143,13 +140,16 @@ namespace SportsDriveRecorder
                 // card loaded.
                 cardData = null;
             }
+            // The grids may still raise SelectionChanged while they are disposed (mono clears
+            // their selection then); with isLoading set those handlers load nothing.
+            isLoading = true;
         }
 
         private void frmMain_Resize(object sender, EventArgs e)
         {
             // A full repaint is forced only when no frames are playing in movie mode, because a
             // playing movie redraws itself.
-            if ((dispMode == CommonConst.DispMode.Camera) ||
+            if ((dispMode == CommonConst.DispMode.Init) ||
                 (playMoviePanel.PlayStatus == CommonConst.PlayStatus.Pause) ||
                 (playMoviePanel.PlayStatus == CommonConst.PlayStatus.Stop))
             {

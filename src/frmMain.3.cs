@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DataLibrary.Pictures.Types;
 using DataLibrary.Setting.Types;
@@ -101,7 +102,7 @@ namespace SportsDriveRecorder
             // 一時フォルダにダミーを出力しないとファイルの存在確認がうまく動かない。
             logger.Debug("☆☆☆映像切り取り [保存先ファイルをダミーで生成] START");
             //生成ファイルは一時フォルダに吐き出しているので移動（副作用的な処理を使用がダサい。。）
-            FileUtil.Move(FileUtil.CreateTempFile(Encoding.ASCII, CommonConst.DIR_PATH_TMP), tempFilePath);
+            FileUtil.Move(FileUtil.CreateTempFile(Encoding.ASCII, CommonConst.DIR_PATH_TMP, string.Empty), tempFilePath);
             logger.Debug("☆☆☆映像切り取り [保存先ファイルをダミーで生成] END");
 
 
@@ -185,7 +186,7 @@ namespace SportsDriveRecorder
                                     }
                                 }
                             }
-                            VideoInfo pictureData = chapter.GetPictureData().Video;
+                            VideoInfo pictureData = chapter.GetPictureData(true).Video;
                             // Video that was already cut keeps its own overlay flags, and the
                             // dialog's check boxes are ignored for it.
                             if (pictureData.IsCutVideo)
@@ -220,7 +221,7 @@ namespace SportsDriveRecorder
                         }
                         else
                         {
-                            cutVideoKihonInfo.Add(chapter.GetPictureData().Video, intDelimiterPictureIndex, originalFramesTimeSpan);
+                            cutVideoKihonInfo.Add(chapter.GetPictureData(true).Video, intDelimiterPictureIndex, originalFramesTimeSpan);
                         }
 
                         //プログレスバーをインクリメントする
@@ -651,7 +652,7 @@ namespace SportsDriveRecorder
             {
                 playMoviePanel.Pause();
                 // There is nothing to export before a recording is loaded.
-                if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.Unconfigured)
+                if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.NotReady)
                 {
                     return;
                 }
@@ -757,7 +758,7 @@ namespace SportsDriveRecorder
             isLoading = true;
             try
             {
-                if (e.Marker == MarkerType.Chapter)
+                if (e.Marker == MarkerType.CHAPTER_TIME)
                 {
                     if (0 <= e.TripIndex && e.TripIndex < dgvRec.Rows.Count)
                     {
@@ -779,7 +780,7 @@ namespace SportsDriveRecorder
                         tabControl.SelectedTab = tabChapter;
                     }
                 }
-                else if (e.Marker == MarkerType.Event)
+                else if (e.Marker == MarkerType.EVENT_TIME)
                 {
                     if (0 <= e.EventIndex && e.EventIndex < dgvEvent.Rows.Count)
                     {
@@ -789,7 +790,7 @@ namespace SportsDriveRecorder
                         }
                     }
                 }
-                else if (e.Marker == MarkerType.Surveillance)
+                else if (e.Marker == MarkerType.SURVEILLANCE_TIME)
                 {
                     if (0 <= e.EventIndex && e.EventIndex < dgvSurveillance.Rows.Count)
                     {

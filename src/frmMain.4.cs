@@ -7,21 +7,11 @@ using DataLibrary.Util;
 using SportsDriveRecorder.Properties;
 using SportsDriveRecorder.Const;
 using SportsDriveRecorder.Util;
-using ZIP;
-using DataLibrary.CSV;
-using DataLibrary.File;
 using DataLibrary.Setting;
-using DataLibrary.CameraSetting;
-using DataLibrary.Capture;
-using DataLibrary.Event;
-using DataLibrary.Picture;
-using DataLibrary.Surveillance;
-using DataLibrary.Control;
 using SportsDriveRecorder.Controls;
 using SportsDriveRecorder.Dialogs;
 
 using WebMapControl;
-using DataLibrary.Annotation;
 using System.Linq;
 using CameraScreen = DataLibrary.CommonConst.CameraScreen;
 using DALVADEXModel = DataLibrary.CommonConst.DALVADEXModel;
@@ -43,7 +33,7 @@ namespace SportsDriveRecorder
             try
             {
                 // 再生されているとき
-                if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.None)
+                if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.NotReady)
                 {
                     // 拡大・移動を元に戻す
                     playMoviePanel.ResetScale();
@@ -386,7 +376,7 @@ namespace SportsDriveRecorder
                 if (webMapControl.CurrentMapState == MapState.Wait)
                     webMapControl.Reload();
 
-                if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.None)
+                if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.NotReady)
                 {
                     dispMode = CommonConst.DispMode.Separate;
                     // 表示モード
@@ -839,7 +829,7 @@ namespace SportsDriveRecorder
                         }
                         break;
                     case CommonConst.PlayStatus.Pause:
-                    case CommonConst.PlayStatus.None:
+                    case CommonConst.PlayStatus.NotReady:
                     default:
                         break;
                 }

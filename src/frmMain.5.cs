@@ -691,7 +691,7 @@ namespace SportsDriveRecorder
                     this.dgvEvent.ClearSelection();
                     this.dgvSurveillance.ClearSelection();
                 }
-                else if (this.playMoviePanel.PlayType == CommonConst.PlayType.EventRec)
+                else if (this.playMoviePanel.PlayType == CommonConst.PlayType.Event)
                 {
                     this.dgvRec.ClearSelection();
                     this.dgvChapter.ClearSelection();
@@ -842,9 +842,9 @@ namespace SportsDriveRecorder
                     // model's list.
                     if (DataLibrary.CommonConst.DALVADEXModel.RenreLor == VersionInfo.dalvadexModel && IsFileSelected == false && File.Exists(iniPath))
                     {
-                        for (int i = 0; i < cardData.RenreLorMoveProtectList.Count; i++)
+                        for (int i = 0; i < cardData.JinTaiMoveProtectList.Count; i++)
                         {
-                            if (cardData.RenreLorMoveProtectList[i].FileName == protectInfo.FileName)
+                            if (cardData.JinTaiMoveProtectList[i].FileName == protectInfo.FileName)
                             {
                                 e.Graphics.DrawImage(SportsDriveRecorder.Properties.Resources.icon_Backward_detection, e.CellBounds.X, e.CellBounds.Y);
                             }

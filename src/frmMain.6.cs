@@ -277,7 +277,7 @@ namespace SportsDriveRecorder
             try
             {
                 // 動画再生中の場合は処理を中断する
-                if (this.playMoviePanel.PlayStatus != PlayMoviePanel.Status.Stop)
+                if (this.playMoviePanel.PlayStatus != Const.CommonConst.PlayStatus.NotReady)
                 {
                     // Loading never happens while playback is running; the caller gets false and
                     // the old card data stays in place.
@@ -573,7 +573,7 @@ namespace SportsDriveRecorder
             bool ret = false;
             {
                 // A stopwatch already in lap-stop state needs no confirmation.
-                if (this.stopWatchDialog.Status == StopWatchDialog.StatusMode.LapStop)
+                if (this.stopWatchDialog.Status == StopWatchStatus.Ready)
                 {
                     ret = true;
                 }
@@ -863,7 +863,7 @@ namespace SportsDriveRecorder
                 this.isLoading = oldIsLoading;
 
                 // The stopwatch is hidden whenever playback is stopped, however the method ended.
-                if (this.playMoviePanel.PlayStatus == PlayMoviePanel.Status.Stop)
+                if (this.playMoviePanel.PlayStatus == Const.CommonConst.PlayStatus.NotReady)
                 {
                     stopWatchDialog.Hide();
                 }

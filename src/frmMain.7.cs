@@ -10,30 +10,20 @@ using System.Drawing.Drawing2D;
 
 using Microsoft.Win32.SafeHandles;
 
-using DataLibrary;
-using DataLibrary.CommonConst;
+using static DataLibrary.CommonConst;
 using DataLibrary.Db.Types;
-using DataLibrary.MemoryCard;
 using DataLibrary.Util;
-using DataLibrary.Movie.Types;
 using DataLibrary.Pictures.Types;
 using DataLibrary.Setting.Types;
 using SportsDriveRecorder;
 using SportsDriveRecorder.Const;
 using SportsDriveRecorder.Controls;
-using SportsDriveRecorder.PlayControl;
 using SportsDriveRecorder.Properties;
-using SportsDriveRecorder.Setting;
 using SportsDriveRecorder.Types;
 using SportsDriveRecorder.Util;
-using DataLibrary.Util.Log;
-using Microsoft.WindowsAPICodePack.Dialogs;
 
-using DirectX.Capture;
 using ICSharpCode.SharpZipLib.Zip;
 using WebMapControl;
-using DataLibrary.Test.Types;
-using static SportsDriveRecorder.Controls.Map;
 
 namespace SportsDriveRecorder
 {
@@ -554,7 +544,7 @@ namespace SportsDriveRecorder
             {
                 switch (playMoviePanel.PlayStatus)
                 {
-                    case CommonConst.PlayStatus.STATUS_STOP:
+                    case CommonConst.PlayStatus.NotReady:
                         btnSetting.Enabled = true;
                         btnCut.Enabled = false;
                         btnSnapShot.Enabled = false;
@@ -565,9 +555,8 @@ namespace SportsDriveRecorder
                         btnFullScreen.Enabled = false;
                         break;
 
-                    case CommonConst.PlayStatus.STATUS_PLAY:
-                    case CommonConst.PlayStatus.STATUS_PAUSE:
-                    case CommonConst.PlayStatus.STATUS_SEEK:
+                    case CommonConst.PlayStatus.Play:
+                    case CommonConst.PlayStatus.Pause:
 
                         if (mDealerMode)
                         {
@@ -618,7 +607,7 @@ namespace SportsDriveRecorder
         /// </summary>
         public void UpdateDateTimeLabel()
         {
-            if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.STATUS_STOP)
+            if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.NotReady)
             {
                 // Stopした場合
                 lblDateTime.Text =
@@ -639,7 +628,7 @@ namespace SportsDriveRecorder
                 }
                 else
                 {
-                if ((int)CommonConst.DALVADEXModel.DALVADEX_TYPE_4 == (int)VersionInfo.dalvadexModel)
+                if ((int)DALVADEXModel.DALVADEX22 == (int)VersionInfo.dalvadexModel)
                 {
                     // ４の場合
                     if (IsFileSelected)
@@ -676,14 +665,14 @@ namespace SportsDriveRecorder
         /// </summary>
         private void UpdateFormTitle()
         {
-            if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.STATUS_STOP)
+            if (playMoviePanel.PlayStatus == CommonConst.PlayStatus.NotReady)
             {
                 // Stopした場合
                 this.Text = CommonConst.FMT_FORM_TITLE_DEFAULT;
             }
             else
             {
-                if ((int)CommonConst.DALVADEXModel.DALVADEX_TYPE_4 == (int)VersionInfo.dalvadexModel)
+                if ((int)DALVADEXModel.DALVADEX22 == (int)VersionInfo.dalvadexModel)
                 {
                     // ４の場合
                     this.Text = CommonConst.FMT_FORM_TITLE_DEFAULT;

@@ -1,10 +1,6 @@
 namespace SportsDriveRecorder
 {
-    using DataLibrary;
-    using DataLibrary.CommonConst;
-    using DataLibrary.Database.DAO;
-    using DataLibrary.Database.DTO;
-    using DataLibrary.Setting.Modules;
+    using static DataLibrary.CommonConst;
     using DataLibrary.Setting.Types;
     using DataLibrary.Util;
     using SportsDriveRecorder.Const;

@@ -11,7 +11,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using DataLibrary.Db.Types;
-using DataLibrary.Map;
 using SportsDriveRecorder.Const;
 using SportsDriveRecorder.Controls;
 using SportsDriveRecorder.Dialogs;
@@ -774,6 +773,11 @@ namespace SportsDriveRecorder
                     , MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
                 this.Close();
             }
+            else if (Settings.Default.dispViewerSettings)
+            {
+                // 初回起動時はビューア設定を表示する
+                DispViewerSettings();
+            }
         }
 
         /// <summary>
@@ -790,6 +794,29 @@ namespace SportsDriveRecorder
                 // before the row loads.
                 isChangeChapter = false;
                 ChangeRow(dgv);
+            }
+        }
+
+        /// <summary>
+        /// 選択行の変更: loads the selected row of the given list as its SelectionChanged handler does.
+        /// </summary>
+        private void ChangeRow(Controls.DataGridView dgv)
+        {
+            if (dgv == dgvRec)
+            {
+                dgvRec_SelectionChanged(dgv, EventArgs.Empty);
+            }
+            else if (dgv == dgvChapter)
+            {
+                dgvChapter_SelectionChanged(dgv, EventArgs.Empty);
+            }
+            else if (dgv == dgvEvent)
+            {
+                dgvEvent_SelectionChanged(dgv, EventArgs.Empty);
+            }
+            else if (dgv == dgvSurveillance)
+            {
+                dgvSurveillance_SelectionChanged(dgv, EventArgs.Empty);
             }
         }
     }

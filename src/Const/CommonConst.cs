@@ -100,7 +100,7 @@ namespace SportsDriveRecorder.Const {
 		#region SportsDrive設定情報
 		// 動画用正規表現
 		public static readonly string PATTERN_MOVE = "*.MP4";
-		public static readonly string PATTERN_MOVE_REGEX_DIR = @"^[\\]*move[0-9]+\\\w+[.mp4]";
+		public static readonly string PATTERN_MOVE_REGEX_DIR = @"^[\\/]*move[0-9]+[\\/]\w+[.mp4]";
 		public static readonly string PATTERN_MOVE_REGEX_FILE = @"m[0-9]{16}[.mp4]";
 		public static readonly string PATTERN_MOVE_REGEX_FILE2 = @"[0-9]{12}_[0-9]{4}[.mp4]";
 		public static readonly string PATTERN_MOVE_REGEX_FILE3 = @"[0-9]{12}_[MSC]{1}[0-9]{4}[.mp4]";

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using DataLibrary.CommonConst;
+using static DataLibrary.CommonConst;
 using DataLibrary.Setting.Types;
 using DataLibrary.Util;
 using DirectShowLib;
@@ -2700,7 +2700,7 @@ namespace SportsDriveRecorder.Controls
             // PlayMovieControl
             // 
             this.BackColor = Color.Black;
-            this.BorderStyle = BorderStyle.FixedSingle;
+            this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Controls.Add(this.btnChangeToMain);
             this.Controls.Add(this.pnlMovie);
             this.Controls.Add(this.lblCameraType);

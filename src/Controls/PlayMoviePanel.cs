@@ -12,7 +12,7 @@ using SportsDriveRecorder.Dialogs;
 using SportsDriveRecorder.Properties;
 using SportsDriveRecorder.Types;
 using SportsDriveRecorder.Util;
-using DataLibrary.CommonConst;
+using static DataLibrary.CommonConst;
 using DataLibrary.Setting.Types;
 using DataLibrary.Util;
 using System.IO;
@@ -672,6 +672,8 @@ namespace SportsDriveRecorder.Controls
                     return;
                 this.isProcessing = true;
 
+                if (this.tmpPlayStatus == CommonConst.PlayStatus.Play && this.Value < this.EndValue)
+                    this.Play();
                 OnUserValueChanged(sender, e);
             }
             catch (Exception ex)

@@ -156,7 +156,9 @@ namespace SportsDriveRecorder.Controls
 						}
 						// The icon's bounds are stored on the row on each paint so that
 						// OnMouseDown can hit-test the click against the last drawn spot.
-						rowView.Row[this.colExpandRect] = rect;
+						if (!rect.Equals(rowView.Row[this.colExpandRect])) {
+							rowView.Row[this.colExpandRect] = rect;
+						}
 
 						e.Handled = true;
 					}
@@ -638,7 +640,7 @@ namespace SportsDriveRecorder.Controls
 					break;
 				// A row holding the current cell cannot be hidden, so the current cell moves to
 				// the trip header first.
-				if (this.CurrentRow.Index == i)
+				if (this.CurrentRow != null && this.CurrentRow.Index == i)
 					this.CurrentCell = this[this.tripIndex, rowIndex];
 				this.Rows[i].Visible = isExpand;
 			}

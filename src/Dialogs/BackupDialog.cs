@@ -1,4 +1,3 @@
-using SportsDriveRecorder.Center;
 using SportsDriveRecorder.Const;
 using SportsDriveRecorder.Controls;
 using SportsDriveRecorder.Properties;
@@ -17,6 +16,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.Threading;
 using System.Globalization;
+using CommonConst = SportsDriveRecorder.Const.CommonConst;
 
 namespace SportsDriveRecorder.Dialogs
 {
@@ -29,7 +29,7 @@ namespace SportsDriveRecorder.Dialogs
             InitializeComponent();
             // For the selmelix model the folder name box cannot be edited, so the FolderName set by
             // the caller is used as is.
-            if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+            if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
             {
                 this.txtFolderName.ReadOnly = true;
                 this.txtFolderName.Enabled = false;
@@ -75,7 +75,7 @@ namespace SportsDriveRecorder.Dialogs
                 dgvBackup.SetData(this.cardData);
                 // VREC取得
                 string vrecPath = FileUtil.CombinePath(cardData.OpenSourcePath, CommonConst.FILE_NAME_VREC);
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     vrecPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_VREC));
                 }
@@ -86,7 +86,7 @@ namespace SportsDriveRecorder.Dialogs
                 }
                 // PRCT取得
                 string prctPath = FileUtil.CombinePath(cardData.OpenSourcePath, CommonConst.FILE_NAME_PRCT);
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     prctPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_PRCT));
                 }
@@ -97,7 +97,7 @@ namespace SportsDriveRecorder.Dialogs
                 }
                 // jintai_rireki取得
                 string jintaiPath = null;
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     jintaiPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_JIN_TAI));
                 }
@@ -122,7 +122,7 @@ namespace SportsDriveRecorder.Dialogs
                 dgvBackup.EventVisible = b;
                 UpdateFreeDriveSize();
                 UpdateFileSize();
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     lblWarningText.Visible = true;
                 }
@@ -203,7 +203,7 @@ namespace SportsDriveRecorder.Dialogs
                 BwArgument bwArgument = new BwArgument();
                 bwArgument.DestDirPath = backupFolderPath;
                 bwArgument.FilePathList = dgvBackup.GetPathList();
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     // For the selmelix model, the still and camera files matched to the checked
                     // chapters are copied together with the videos. GetCheckedItems has already
@@ -291,7 +291,7 @@ namespace SportsDriveRecorder.Dialogs
             {
                 // VREC
                 string vrecPath = FileUtil.CombinePath(topPath, CommonConst.FILE_NAME_VREC);
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     vrecPath = FileUtil.CombinePath(topPath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_VREC));
                 }
@@ -302,7 +302,7 @@ namespace SportsDriveRecorder.Dialogs
                 }
                 // PRCT
                 string prctPath = FileUtil.CombinePath(topPath, CommonConst.FILE_NAME_PRCT);
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     prctPath = FileUtil.CombinePath(topPath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_PRCT));
                 }
@@ -313,7 +313,7 @@ namespace SportsDriveRecorder.Dialogs
                 }
                 // jintai_rireki
                 string jintaiPath = null;
-                if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+                if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
                 {
                     jintaiPath = FileUtil.CombinePath(topPath, FileUtil.CombinePath("MOVEINFO", CommonConst.FILE_NAME_JIN_TAI));
                 }
@@ -508,7 +508,7 @@ namespace SportsDriveRecorder.Dialogs
                 n += vrecFileSize + prctFileSize + advPrctFileSize + jintaiFileSize;
             }
             backupFileSize = n;
-            if (VersionInfo.dalvadexModel == CommonConst.DALVADEXModel.selmelix)
+            if (VersionInfo.dalvadexModel == DataLibrary.CommonConst.DALVADEXModel.selmelix)
             {
                 backupFileSize += GetCheckedFileSize();
             }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DataLibrary;
 using DataLibrary.Util;
 using SportsDriveRecorder.Controls;
-using SportsDriveRecorder.Entity;
 using SportsDriveRecorder.Properties;
 using SportsDriveRecorder.Types;
 using SportsDriveRecorder.Util;

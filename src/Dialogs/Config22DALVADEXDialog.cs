@@ -1181,14 +1181,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbRearDetectSpd
             // 
-            this.cmbRearDetectSpd.DataSource = this.dataSet;
-            this.cmbRearDetectSpd.DisplayMember = "RearDetectSpd.Name";
+            this.cmbRearDetectSpd.DataSource = this.tblRearDetectSpd;
+            this.cmbRearDetectSpd.DisplayMember = "Name";
             this.cmbRearDetectSpd.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbRearDetectSpd.Location = new System.Drawing.Point(175, 151);
             this.cmbRearDetectSpd.Name = "cmbRearDetectSpd";
             this.cmbRearDetectSpd.Size = new System.Drawing.Size(121, 20);
             this.cmbRearDetectSpd.TabIndex = 9;
-            this.cmbRearDetectSpd.ValueMember = "RearDetectSpd.Id";
+            this.cmbRearDetectSpd.ValueMember = "Id";
             // 
             // dataSet
             // 
@@ -1317,14 +1317,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbRearDetectDistance
             // 
-            this.cmbRearDetectDistance.DataSource = this.dataSet;
-            this.cmbRearDetectDistance.DisplayMember = "RearDetectDistance.Name";
+            this.cmbRearDetectDistance.DataSource = this.tblRearDetectDistance;
+            this.cmbRearDetectDistance.DisplayMember = "Name";
             this.cmbRearDetectDistance.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbRearDetectDistance.Location = new System.Drawing.Point(175, 85);
             this.cmbRearDetectDistance.Name = "cmbRearDetectDistance";
             this.cmbRearDetectDistance.Size = new System.Drawing.Size(121, 20);
             this.cmbRearDetectDistance.TabIndex = 9;
-            this.cmbRearDetectDistance.ValueMember = "RearDetectDistance.Id";
+            this.cmbRearDetectDistance.ValueMember = "Id";
             // 
             // lblRearDetectSpd
             // 
@@ -1821,14 +1821,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbPreboardingStopTime
             // 
-            this.cmbPreboardingStopTime.DataSource = this.dataSet;
-            this.cmbPreboardingStopTime.DisplayMember = "PreboardingStopTime.Name";
+            this.cmbPreboardingStopTime.DataSource = this.tblPreboardingStopTime;
+            this.cmbPreboardingStopTime.DisplayMember = "Name";
             this.cmbPreboardingStopTime.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbPreboardingStopTime.Location = new System.Drawing.Point(157, 295);
             this.cmbPreboardingStopTime.Name = "cmbPreboardingStopTime";
             this.cmbPreboardingStopTime.Size = new System.Drawing.Size(121, 20);
             this.cmbPreboardingStopTime.TabIndex = 31;
-            this.cmbPreboardingStopTime.ValueMember = "PreboardingStopTime.Id";
+            this.cmbPreboardingStopTime.ValueMember = "Id";
             // 
             // lblPreboardingStopTime
             // 
@@ -1968,14 +1968,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbStartTimeGetOff
             // 
-            this.cmbStartTimeGetOff.DataSource = this.dataSet;
-            this.cmbStartTimeGetOff.DisplayMember = "StartTimeGetOff.Name";
+            this.cmbStartTimeGetOff.DataSource = this.tblStartTimeGetOff;
+            this.cmbStartTimeGetOff.DisplayMember = "Name";
             this.cmbStartTimeGetOff.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbStartTimeGetOff.Location = new System.Drawing.Point(157, 230);
             this.cmbStartTimeGetOff.Name = "cmbStartTimeGetOff";
             this.cmbStartTimeGetOff.Size = new System.Drawing.Size(121, 20);
             this.cmbStartTimeGetOff.TabIndex = 18;
-            this.cmbStartTimeGetOff.ValueMember = "StartTimeGetOff.Id";
+            this.cmbStartTimeGetOff.ValueMember = "Id";
             // 
             // lblStartTimeGetOff
             // 
@@ -2015,15 +2015,15 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbQuality
             // 
-            this.cmbQuality.DataSource = this.dataSet;
-            this.cmbQuality.DisplayMember = "Quality.Name";
+            this.cmbQuality.DataSource = this.tblQuality;
+            this.cmbQuality.DisplayMember = "Name";
             this.cmbQuality.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbQuality.FormattingEnabled = true;
             this.cmbQuality.Location = new System.Drawing.Point(9, 45);
             this.cmbQuality.Name = "cmbQuality";
             this.cmbQuality.Size = new System.Drawing.Size(121, 21);
             this.cmbQuality.TabIndex = 1;
-            this.cmbQuality.ValueMember = "Quality.Id";
+            this.cmbQuality.ValueMember = "Id";
             // 
             // lblQltCaption
             // 
@@ -2052,14 +2052,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbBuzzerOperation
             // 
-            this.cmbBuzzerOperation.DataSource = this.dataSet;
-            this.cmbBuzzerOperation.DisplayMember = "BuzzerOperation.Name";
+            this.cmbBuzzerOperation.DataSource = this.tblBuzzerOperation;
+            this.cmbBuzzerOperation.DisplayMember = "Name";
             this.cmbBuzzerOperation.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbBuzzerOperation.Location = new System.Drawing.Point(131, 49);
             this.cmbBuzzerOperation.Name = "cmbBuzzerOperation";
             this.cmbBuzzerOperation.Size = new System.Drawing.Size(121, 21);
             this.cmbBuzzerOperation.TabIndex = 3;
-            this.cmbBuzzerOperation.ValueMember = "BuzzerOperation.Id";
+            this.cmbBuzzerOperation.ValueMember = "Id";
             // 
             // lblBuzzerOperation
             // 
@@ -2074,14 +2074,14 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // cmbBuzzerAction
             // 
-            this.cmbBuzzerAction.DataSource = this.dataSet;
-            this.cmbBuzzerAction.DisplayMember = "BuzzerAction.Name";
+            this.cmbBuzzerAction.DataSource = this.tblBuzzerAction;
+            this.cmbBuzzerAction.DisplayMember = "Name";
             this.cmbBuzzerAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbBuzzerAction.Location = new System.Drawing.Point(131, 21);
             this.cmbBuzzerAction.Name = "cmbBuzzerAction";
             this.cmbBuzzerAction.Size = new System.Drawing.Size(121, 21);
             this.cmbBuzzerAction.TabIndex = 1;
-            this.cmbBuzzerAction.ValueMember = "BuzzerAction.Id";
+            this.cmbBuzzerAction.ValueMember = "Id";
             // 
             // lblBuzzerAction
             // 

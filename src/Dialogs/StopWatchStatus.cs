@@ -1,5 +1,3 @@
-using SportsDriveRecorder.Exceptions;
-using SportsDriveRecorder.Threads;
 using System.Windows.Forms;
 using static SportsDriveRecorder.Const.CommonConst;
 

@@ -1124,13 +1124,10 @@ namespace SportsDriveRecorder.Types
                 {
                     break;
                 }
-                backList.Add(f_wkChp);
+                backList.Insert(0, f_wkChp);
                 f_sum += f_wkChp.FrameTimeSpan;
                 wkChp = f_wkChp;
-                // Advances from chp, not from wkChp, so every pass reads the same neighbour of the
-                // event chapter; the walk ends on the span limit or on the continuity check, not
-                // by reaching the end of the chain.
-                f_wkChp = chp.PrevChapterData;
+                f_wkChp = f_wkChp.PrevChapterData;
             }
 
             ChapterData b_wkChp = chp;
@@ -1152,9 +1149,7 @@ namespace SportsDriveRecorder.Types
                 frontList.Add(b_wkChp_work);
                 b_sum += b_wkChp_work.FrameTimeSpan;
                 b_wkChp = b_wkChp_work;
-                // Advances from chp, not from b_wkChp, so every pass reads the same next chapter
-                // of the event chapter; the loop ends on the span limit or the continuity check.
-                b_wkChp_work = chp.NextChapterData;
+                b_wkChp_work = b_wkChp_work.NextChapterData;
             }
 
 
@@ -1227,9 +1222,7 @@ namespace SportsDriveRecorder.Types
                 backList.Add(wkChp_work);
                 wk_sum += wkChp_work.FrameTimeSpan;
                 wkChp = wkChp_work;
-                // Advances from chp, not from wkChp, so every pass reads the same next chapter;
-                // the loop ends on the span limit or the continuity check.
-                wkChp_work = chp.NextChapterData;
+                wkChp_work = wkChp_work.NextChapterData;
             }
 
 

@@ -473,7 +473,7 @@ namespace SportsDriveRecorder.Types
 										gp.FillRectangle(brush, 0, bmp.Height - 10, bmp.Width, 10);
 									}
 
-									path = Path.GetDirectoryName(path) + "\\" + Path.GetFileNameWithoutExtension(path) + "_edit.jpeg";
+									path = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path) + "_edit.jpeg");
 
 									bmp.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
 								}

@@ -1,0 +1,16 @@
+using Xunit;
+
+namespace SportsDriveRecorder.Tests
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void CardOpens()
+        {
+            using (var card = TestCard.Open())
+            {
+                Assert.Equal(2, card.TripList.Count);
+            }
+        }
+    }
+}
