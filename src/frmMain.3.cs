@@ -758,7 +758,7 @@ namespace SportsDriveRecorder
             isLoading = true;
             try
             {
-                if (e.Marker == MarkerType.CHAPTER_TIME)
+                if (e.Marker == MarkerType.Chapter)
                 {
                     if (0 <= e.TripIndex && e.TripIndex < dgvRec.Rows.Count)
                     {
@@ -780,7 +780,7 @@ namespace SportsDriveRecorder
                         tabControl.SelectedTab = tabChapter;
                     }
                 }
-                else if (e.Marker == MarkerType.EVENT_TIME)
+                else if (e.Marker == MarkerType.Event)
                 {
                     if (0 <= e.EventIndex && e.EventIndex < dgvEvent.Rows.Count)
                     {
@@ -790,7 +790,7 @@ namespace SportsDriveRecorder
                         }
                     }
                 }
-                else if (e.Marker == MarkerType.SURVEILLANCE_TIME)
+                else if (e.Marker == MarkerType.Surveillance)
                 {
                     if (0 <= e.EventIndex && e.EventIndex < dgvSurveillance.Rows.Count)
                     {

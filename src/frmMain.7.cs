@@ -628,7 +628,7 @@ namespace SportsDriveRecorder
                 }
                 else
                 {
-                if ((int)DALVADEXModel.DALVADEX22 == (int)VersionInfo.dalvadexModel)
+                if ((int)DALVADEXModel.DALVADEX_TYPE_4 == (int)VersionInfo.dalvadexModel)
                 {
                     // ４の場合
                     if (IsFileSelected)
@@ -672,7 +672,7 @@ namespace SportsDriveRecorder
             }
             else
             {
-                if ((int)DALVADEXModel.DALVADEX22 == (int)VersionInfo.dalvadexModel)
+                if ((int)DALVADEXModel.DALVADEX_TYPE_4 == (int)VersionInfo.dalvadexModel)
                 {
                     // ４の場合
                     this.Text = CommonConst.FMT_FORM_TITLE_DEFAULT;

@@ -260,12 +260,33 @@ namespace SportsDriveRecorder.Controls
                 }
             }
 
+            // mono draws a "missing image" mark in an image cell with no image; .NET draws nothing.
+            DataGridViewPaintParts parts = painted ? e.PaintParts & ~(DataGridViewPaintParts.Background | DataGridViewPaintParts.SelectionBackground) : e.PaintParts;
+            if (e.RowIndex >= 0 && e.FormattedValue == null && this.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            {
+                parts &= ~DataGridViewPaintParts.ContentForeground;
+            }
+
             base.OnCellPainting(e);
 
-            if (painted && !e.Handled)
+            if (parts != e.PaintParts && !e.Handled)
             {
-                e.Paint(e.ClipBounds, e.PaintParts & ~(DataGridViewPaintParts.Background | DataGridViewPaintParts.SelectionBackground));
+                e.Paint(e.ClipBounds, parts);
                 e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// An image cell holding DBNull (a thumbnail not made yet) shows no image, as in .NET;
+        /// mono would convert DBNull to Image and throw while painting.
+        /// </summary>
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            base.OnCellFormatting(e);
+            if (!e.FormattingApplied && e.Value == DBNull.Value && e.DesiredType == typeof(Image))
+            {
+                e.Value = null;
+                e.FormattingApplied = true;
             }
         }
 

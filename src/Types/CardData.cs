@@ -1509,8 +1509,7 @@ namespace SportsDriveRecorder.Types
             }
         }
         /// <summary>
-        /// Only the block after the 50 shock slots is read: 50 slots from 512 + 512*50 = 26112. The
-        /// layout flag comes from the protect table, not the JINTAI one.
+        /// Only the block after the 50 shock slots is read: 50 slots from 512 + 512*50 = 26112.
         /// </summary>
         private bool ReadDataJINTAIData(string path)
         {
@@ -1548,7 +1547,7 @@ namespace SportsDriveRecorder.Types
                         break;
                     }
 
-                    JinTaiMoveProtectInfo info = new JinTaiMoveProtectInfo(dataBuff, IsDALVADEX22_PRCT);
+                    JinTaiMoveProtectInfo info = new JinTaiMoveProtectInfo(dataBuff, IsDALVADEX22_JINTAI);
                     if (info.IsInfoEnable)
                     {
                         jinTaiProtectList.Add(info);

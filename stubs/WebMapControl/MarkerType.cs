@@ -8,6 +8,9 @@ namespace WebMapControl
     {
         CHAPTER_TIME,
         EVENT_TIME,
-        SURVEILLANCE_TIME
+        SURVEILLANCE_TIME,
+        Chapter = CHAPTER_TIME,
+        Event = EVENT_TIME,
+        Surveillance = SURVEILLANCE_TIME
     }
 }

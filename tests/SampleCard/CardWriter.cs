@@ -24,13 +24,17 @@ namespace SampleCard
     /// </code>
     /// Each chapter is a 5 s movie (320x240, 10 frames a second, with sound) with 50 frame records,
     /// padded to 40 MiB. The recorder's ms counter starts a trip at 100000 and 200000.
+    /// With <c>flat</c>, a card of the front-camera model instead (file version 07 15, 36 MiB movies,
+    /// _M files only): VREC_MOV_MNG.DAT with 80-byte records and MOV_PRCT.DAT in the flat layout
+    /// (parking slots from 10752) lie directly in MOVE, and there is no JIN_TAI_MNG.DAT.
+    /// <c>chapters</c> gives each trip that many chapters (the second trip's numbers follow the first's).
     /// </summary>
     public static class CardWriter
     {
         private const long MoveFileSize = 40L * 1024 * 1024;
+        private const long MoveFileSizeFlat = 36L * 1024 * 1024;
         private const int ChapterMs = 5000;
         private const int FrameMs = 100;
-        private const int ChaptersPerTrip = 2;
         private const int FrameRecordSize = 40;
 
         /// <summary>
@@ -41,6 +45,7 @@ namespace SampleCard
         private static readonly DateTime DateOrigin = new DateTime(2000, 1, 1, 0, 0, 0);
 
         private static readonly byte[] FileInfoRecord = { 0x00, 0x01, 0x07, 0x18, 0xFF, 0xFF, 0xFF, 0xE1 };
+        private static readonly byte[] FileInfoRecordFlat = { 0x00, 0x01, 0x07, 0x15, 0xFF, 0xFF, 0xFF, 0xEC };
 
         private static readonly string[] CameraLetters = { "M", "S", "C" };
 
@@ -59,6 +64,7 @@ namespace SampleCard
             public DateTime Start;
             public uint TimeStamp;
             public int FirstOiban;
+            public int Chapters;
             public double Latitude;
             public double Longitude;
             public double Heading;
@@ -83,12 +89,12 @@ namespace SampleCard
 
         public static int Main(string[] args)
         {
-            if (args.Length != 1)
+            if (args.Length < 1 || args.Length > 2 || (args.Length == 2 && args[1] != "flat"))
             {
-                Console.Error.WriteLine("usage: SampleCard.exe <folder>");
+                Console.Error.WriteLine("usage: SampleCard.exe <folder> [flat]");
                 return 1;
             }
-            Write(args[0]);
+            Write(args[0], args.Length == 2);
             Console.WriteLine(Path.Combine(args[0], "MOVE"));
             return 0;
         }
@@ -96,13 +102,15 @@ namespace SampleCard
         /// <summary>
         /// Writes the card into <paramref name="folder"/> (the card's root; open its MOVE folder).
         /// </summary>
-        public static void Write(string folder)
+        public static void Write(string folder, bool flat = false, int chapters = 2)
         {
+            byte[] fileInfo = flat ? FileInfoRecordFlat : FileInfoRecord;
+            int cameras = flat ? 1 : 3;
             Trip[] trips =
             {
-                new Trip { Name = "260101120000", Start = new DateTime(2026, 1, 1, 12, 0, 0), TimeStamp = 100000, FirstOiban = 1,
+                new Trip { Name = "260101120000", Start = new DateTime(2026, 1, 1, 12, 0, 0), TimeStamp = 100000, FirstOiban = 1, Chapters = chapters,
                     Latitude = 35 * 36000 + 40 * 600, Longitude = 139 * 36000 + 45 * 600, Heading = 45, ShockMs = 7500 },
-                new Trip { Name = "260101130000", Start = new DateTime(2026, 1, 1, 13, 0, 0), TimeStamp = 200000, FirstOiban = 3,
+                new Trip { Name = "260101130000", Start = new DateTime(2026, 1, 1, 13, 0, 0), TimeStamp = 200000, FirstOiban = 1 + chapters, Chapters = chapters,
                     Latitude = 35 * 36000 + 41 * 600, Longitude = 139 * 36000 + 46 * 600, Heading = 90, NoGpsMs = 1000 },
             };
             foreach (Trip trip in trips)
@@ -111,27 +119,27 @@ namespace SampleCard
             }
 
             string setDir = Path.Combine(folder, "SET");
-            string infoDir = Path.Combine(folder, "MOVE", "MOVEINFO");
+            string infoDir = flat ? Path.Combine(folder, "MOVE") : Path.Combine(folder, "MOVE", "MOVEINFO");
             string movieDir = Path.Combine(folder, "MOVE", "MOVE001");
             Directory.CreateDirectory(setDir);
             Directory.CreateDirectory(infoDir);
             Directory.CreateDirectory(movieDir);
 
-            File.WriteAllBytes(Path.Combine(setDir, "SETINF.DAT"), MakeSettings());
+            File.WriteAllBytes(Path.Combine(setDir, "SETINF.DAT"), MakeSettings(fileInfo));
 
-            byte[][] movies = MakeMovies();
+            byte[][] movies = MakeMovies(cameras);
             List<byte[]> vrecRecords = new List<byte[]>();
             foreach (Trip trip in trips)
             {
-                for (int chapter = 0; chapter < ChaptersPerTrip; chapter++)
+                for (int chapter = 0; chapter < trip.Chapters; chapter++)
                 {
                     int oiban = trip.FirstOiban + chapter;
-                    byte[] udat = MakeUdat(trip, chapter);
-                    for (int camera = 0; camera < 3; camera++)
+                    byte[] udat = MakeUdat(trip, chapter, fileInfo);
+                    for (int camera = 0; camera < cameras; camera++)
                     {
                         string name = string.Format("{0}_{1}{2:D4}.MP4", trip.Name, CameraLetters[camera], oiban);
-                        WriteMovie(Path.Combine(movieDir, name), movies[camera], udat);
-                        vrecRecords.Add(MakeVrecRecord(trip, chapter, camera));
+                        WriteMovie(Path.Combine(movieDir, name), movies[camera], udat, flat ? MoveFileSizeFlat : MoveFileSize);
+                        vrecRecords.Add(flat ? MakeFlatVrecRecord(trip, chapter) : MakeVrecRecord(trip, chapter, camera));
                     }
                 }
             }
@@ -145,8 +153,16 @@ namespace SampleCard
                 }
             }
 
-            // 512-byte header, 20 shock slots, 5 switch slots, 10 parking slots
             byte[] prct = new byte[18432];
+            if (flat)
+            {
+                // 512-byte header, 20 shock slots, 10 parking slots, 5 switch slots
+                WriteFlatProtectSlot(prct, 512, 0x10, trips[0], 7500);
+                WriteFlatProtectSlot(prct, 10752, 0x20, trips[1], 1000);
+                File.WriteAllBytes(Path.Combine(infoDir, "MOV_PRCT.DAT"), prct);
+                return;
+            }
+            // 512-byte header, 20 shock slots, 5 switch slots, 10 parking slots
             WriteProtectSlot(prct, 512, 0x10, trips[0], 7500);
             WriteProtectSlot(prct, 13312, 0x20, trips[1], 1000);
             File.WriteAllBytes(Path.Combine(infoDir, "MOV_PRCT.DAT"), prct);
@@ -165,7 +181,7 @@ namespace SampleCard
         {
             double latitude = trip.Latitude;
             double longitude = trip.Longitude;
-            for (int ms = 0; ms < ChaptersPerTrip * ChapterMs; ms += FrameMs)
+            for (int ms = 0; ms < trip.Chapters * ChapterMs; ms += FrameMs)
             {
                 double t = ms / 1000.0;
                 double omega = 2 * Math.PI / 10;
@@ -200,11 +216,11 @@ namespace SampleCard
             }
         }
 
-        private static byte[] MakeSettings()
+        private static byte[] MakeSettings(byte[] fileInfo)
         {
             byte[][] records =
             {
-                FileInfoRecord,
+                fileInfo,
                 MakeSettingRecord(0x07, 0x48, 0x01),    // rear camera recording on
                 MakeSettingRecord(0x10, 0x50, 0x01),    // in-vehicle camera recording on
                 MakeSettingRecord(0x20, 0x00, 0x01),    // parking recording on
@@ -229,16 +245,16 @@ namespace SampleCard
         }
 
         /// <summary>
-        /// The three cameras' movies, made once with ffmpeg.
+        /// The cameras' movies, made once with ffmpeg.
         /// </summary>
-        private static byte[][] MakeMovies()
+        private static byte[][] MakeMovies(int cameras)
         {
             string tempDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(tempDir);
             try
             {
-                byte[][] movies = new byte[3][];
-                for (int camera = 0; camera < 3; camera++)
+                byte[][] movies = new byte[cameras][];
+                for (int camera = 0; camera < cameras; camera++)
                 {
                     string path = Path.Combine(tempDir, camera + ".mp4");
                     string arguments = string.Format(
@@ -278,30 +294,30 @@ namespace SampleCard
         /// <summary>
         /// The movie, its udat box, then a free box up to the recorder's file size (left sparse).
         /// </summary>
-        private static void WriteMovie(string path, byte[] movie, byte[] udat)
+        private static void WriteMovie(string path, byte[] movie, byte[] udat, long moveFileSize)
         {
             using (FileStream fs = new FileStream(path, FileMode.Create))
             {
                 fs.Write(movie, 0, movie.Length);
                 fs.Write(udat, 0, udat.Length);
                 byte[] free = new byte[8];
-                PutNumber(free, 0, 4, MoveFileSize - fs.Length);
+                PutNumber(free, 0, 4, moveFileSize - fs.Length);
                 Encoding.ASCII.GetBytes("free", 0, 4, free, 4);
                 fs.Write(free, 0, free.Length);
-                fs.SetLength(MoveFileSize);
+                fs.SetLength(moveFileSize);
             }
         }
 
         /// <summary>
         /// [size]["udat"][file-info record]["FRMS"][count][40-byte frame records]
         /// </summary>
-        private static byte[] MakeUdat(Trip trip, int chapter)
+        private static byte[] MakeUdat(Trip trip, int chapter, byte[] fileInfo)
         {
             int count = ChapterMs / FrameMs;
             byte[] udat = new byte[8 + 8 + 4 + 4 + count * FrameRecordSize];
             PutNumber(udat, 0, 4, udat.Length);
             Encoding.ASCII.GetBytes("udat", 0, 4, udat, 4);
-            Array.Copy(FileInfoRecord, 0, udat, 8, 8);
+            Array.Copy(fileInfo, 0, udat, 8, 8);
             Encoding.ASCII.GetBytes("FRMS", 0, 4, udat, 16);
             PutNumber(udat, 20, 4, count);
             for (int i = 0; i < count; i++)
@@ -383,6 +399,65 @@ namespace SampleCard
                 slot[b + 80] = 0x01;
             }
             Array.Copy(slot, 0, data, offset, slot.Length);
+        }
+
+        /// <summary>
+        /// An 80-byte record of the flat VREC_MOV_MNG.DAT (front camera).
+        /// </summary>
+        private static byte[] MakeFlatVrecRecord(Trip trip, int chapter)
+        {
+            Sample sample = trip.Samples[chapter * ChapterMs / FrameMs];
+            byte[] record = new byte[80];
+            record[0] = 0x17;
+            PutDate(record, 2, sample.Time);
+            WriteFlatSensors(record, sample);
+            PutName(record, 64, trip.Name, trip.FirstOiban + chapter);
+            return record;
+        }
+
+        /// <summary>
+        /// A 512-byte event slot of the flat MOV_PRCT.DAT: one record like a flat VREC record, then
+        /// the frame size, slot id, second counter, protect flag and (parking) valid flag.
+        /// </summary>
+        private static void WriteFlatProtectSlot(byte[] data, int offset, byte detect, Trip trip, int tripMs)
+        {
+            int oiban = trip.FirstOiban + tripMs / ChapterMs;
+            Sample sample = trip.Samples[tripMs / FrameMs];
+            byte[] slot = new byte[512];
+            slot[0] = detect;
+            PutDate(slot, 2, sample.Time);
+            WriteFlatSensors(slot, sample);
+            slot[44] = (byte)oiban;
+            PutNumber(slot, 56, 4, sample.TimeStamp);
+            PutName(slot, 64, trip.Name, oiban);
+            slot[80] = 0x01;
+            slot[81] = 0x01;
+            Array.Copy(slot, 0, data, offset, slot.Length);
+        }
+
+        /// <summary>
+        /// The flat layout's shared fields: position as 3-byte sign and magnitude (bit 23 west or
+        /// south; FF FF FF without GPS), speed, G, switch, status, camera type and the ms counter.
+        /// </summary>
+        private static void WriteFlatSensors(byte[] data, Sample sample)
+        {
+            if (sample.Gps)
+            {
+                PutNumber(data, 6, 3, Math.Abs(sample.Longitude) | (sample.Longitude < 0 ? 0x800000 : 0));
+                PutNumber(data, 9, 3, Math.Abs(sample.Latitude) | (sample.Latitude < 0 ? 0x800000 : 0));
+            }
+            else
+            {
+                PutNumber(data, 6, 6, 0xFFFFFFFFFFFF);
+            }
+            PutNumber(data, 12, 2, sample.Speed10);
+            PutNumber(data, 16, 2, sample.GX);
+            PutNumber(data, 18, 2, sample.GY);
+            PutNumber(data, 20, 2, sample.GZ);
+            data[30] = 0x10;
+            data[31] = (byte)(sample.Gps ? 0x04 : 0x00);
+            data[32] = 0x01;
+            PutNumber(data, 40, 4, sample.TimeStamp);
         }
 
         /// <summary>
