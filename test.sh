@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 dotnet build SportsDriveRecorder.sln -nologo -v q
 runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/SportsDriveRecorder.Tests/bin/Debug/net48/SportsDriveRecorder.Tests.dll -parallel none -noshadow "$@" | tee /tmp/xunit-output.txt
+MONO_IOMAP=all xvfb-run -a mono "$runner" tests/SportsDriveRecorder.Tests/bin/Debug/net48/SportsDriveRecorder.Tests.dll -parallel none -noshadow -appdomains denied "$@" | tee /tmp/xunit-output.txt
 rc=${PIPESTATUS[0]}
 set -e
 total=$(grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' /tmp/xunit-output.txt | tail -1)

@@ -35,7 +35,7 @@ namespace SportsDriveRecorder
             // The exit confirmation appears only while something is loaded and playing or paused.
             // With nothing loaded, or when the screen setting failed, the form closes without
             // asking.
-            if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.Stop)
+            if (playMoviePanel.PlayStatus != CommonConst.PlayStatus.NotReady)
             {
                 playMoviePanel.Pause();
 

@@ -54,24 +54,26 @@ namespace SportsDriveRecorder.Dialogs
             this.tblItems.Size = new Size(390, 392);
             this.tblItems.Name = "tblItems";
 
-            this.cmbQuality = this.AddComboBox("Video quality", new string[] { Resources.SETINFO_PIC_Q_STANDARD, Resources.SETINFO_PIC_Q_LONG, Resources.SETINFO_PIC_Q_HIGH });
-            this.cmbRecSound = this.AddComboBox("Sound recording", offOn);
-            this.cmbBuzzAction = this.AddComboBox("Recording sound", buzzer);
-            this.cmbGuidanceVolume = this.AddComboBox("Guidance volume", buzzer);
-            this.cmbBuzzOperation = this.AddComboBox("Operation sound", buzzer);
-            this.cmbBuzzNoCard = this.AddComboBox("Alarm without card", offOn);
-            this.cmbBuzzSurv = this.AddComboBox("Alarm without connection", offOn);
-            this.nmrGTrgLevel = this.AddNumericUpDown("G trigger level", 0, 9999);
-            this.nmrGTrgCross = this.AddNumericUpDown("G trigger crossing level", 0, 9999);
+            this.cmbQuality = this.AddComboBox("cmbQuality", "Video quality", new string[] { Resources.SETINFO_PIC_Q_STANDARD, Resources.SETINFO_PIC_Q_LONG, Resources.SETINFO_PIC_Q_HIGH });
+            this.cmbRecSound = this.AddComboBox("cmbRecSound", "Sound recording", offOn);
+            this.cmbBuzzAction = this.AddComboBox("cmbBuzzAction", "Recording sound", buzzer);
+            this.cmbGuidanceVolume = this.AddComboBox("cmbGuidanceVolume", "Guidance volume", buzzer);
+            this.cmbBuzzOperation = this.AddComboBox("cmbBuzzOperation", "Operation sound", buzzer);
+            this.cmbBuzzNoCard = this.AddComboBox("cmbBuzzNoCard", "Alarm without card", offOn);
+            this.cmbBuzzSurv = this.AddComboBox("cmbBuzzSurv", "Alarm without connection", offOn);
+            this.nmrGTrgLevel = this.AddNumericUpDown("nmrGTrgLevel", "G trigger level", 0, 9999);
+            this.nmrGTrgCross = this.AddNumericUpDown("nmrGTrgCross", "G trigger crossing level", 0, 9999);
             this.chkModAngleAuto = new CheckBox();
             this.chkModAngleAuto.Text = "Auto";
+            this.chkModAngleAuto.Name = "chkModAngleAuto";
             this.chkModAngleAuto.CheckedChanged += new EventHandler(this.chkModAngleAuto_CheckedChanged);
             this.AddRow("Angle correction", this.chkModAngleAuto);
-            this.nmrModAngle = this.AddNumericUpDown("Angle correction value", -99, 99);
-            this.cmbInVehicleRec = this.AddComboBox("Continue after engine off", offOn);
-            this.cmbAdvMode = this.AddComboBox("Advanced settings", offOn);
+            this.nmrModAngle = this.AddNumericUpDown("nmrModAngle", "Angle correction value", -99, 99);
+            this.cmbInVehicleRec = this.AddComboBox("cmbInVehicleRec", "Continue after engine off", offOn);
+            this.cmbAdvMode = this.AddComboBox("cmbAdvMode", "Advanced settings", offOn);
             this.chkWifiPassReset = new CheckBox();
             this.chkWifiPassReset.Text = "Reset";
+            this.chkWifiPassReset.Name = "chkWifiPassReset";
             this.chkWifiPassReset.CheckedChanged += new EventHandler(this.chkWifiPassReset_CheckedChanged);
             this.AddRow("Wi-Fi password", this.chkWifiPassReset);
 
@@ -280,9 +282,10 @@ namespace SportsDriveRecorder.Dialogs
             }
         }
 
-        private ComboBox AddComboBox(string caption, string[] items)
+        private ComboBox AddComboBox(string name, string caption, string[] items)
         {
             ComboBox comboBox = new ComboBox();
+            comboBox.Name = name;
             comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox.Width = 180;
             comboBox.Items.AddRange(items);
@@ -290,9 +293,10 @@ namespace SportsDriveRecorder.Dialogs
             return comboBox;
         }
 
-        private NumericUpDown AddNumericUpDown(string caption, int minimum, int maximum)
+        private NumericUpDown AddNumericUpDown(string name, string caption, int minimum, int maximum)
         {
             NumericUpDown numericUpDown = new NumericUpDown();
+            numericUpDown.Name = name;
             numericUpDown.Minimum = minimum;
             numericUpDown.Maximum = maximum;
             numericUpDown.Width = 80;

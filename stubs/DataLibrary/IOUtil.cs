@@ -13,7 +13,7 @@ namespace DataLibrary
         /// </summary>
         public static long GetFreeDriveSpace(string path)
         {
-            DriveInfo drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(path)));
+            DriveInfo drive = new DriveInfo(Path.GetFullPath(path));
             return drive.AvailableFreeSpace;
         }
 
