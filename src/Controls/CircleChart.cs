@@ -117,19 +117,9 @@ namespace SportsDriveRecorder.Controls
         /// </summary>
         public void SetContents(CardData cardData, MoveProtectInfo moveProtectInfo)
         {
-            List<ChapterData> list;
-            int eventSumTimeSpan;
             int startSumTimeSpan;
             int endSumTimeSpan;
-            if (moveProtectInfo.Detect == MoveProtectInfo.DetectStatus.SURV)
-            {
-                cardData.GetSurveillanceChapter(moveProtectInfo, out list, out eventSumTimeSpan, out startSumTimeSpan, out endSumTimeSpan);
-            }
-            else
-            {
-                cardData.GetEventChapter(moveProtectInfo, out list, out eventSumTimeSpan, out startSumTimeSpan, out endSumTimeSpan);
-            }
-            this.SetContents(list);
+            this.SetContents(LineChart.GetChapters(cardData, moveProtectInfo, out startSumTimeSpan, out endSumTimeSpan));
         }
 
         /// <summary>

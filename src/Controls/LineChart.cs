@@ -172,10 +172,23 @@ namespace SportsDriveRecorder.Controls
         /// </summary>
         public void SetContents(CardData cardData, MoveProtectInfo moveProtectInfo)
         {
-            List<ChapterData> list;
-            int eventSumTimeSpan;
             int startSumTimeSpan;
             int endSumTimeSpan;
+            this.chapterDataList = GetChapters(cardData, moveProtectInfo, out startSumTimeSpan, out endSumTimeSpan);
+            this.startValue = startSumTimeSpan;
+            this.endValue = endSumTimeSpan;
+            this.frames = null;
+            this.Invalidate();
+        }
+
+        /// <summary>
+        /// The chapters around an event or a parking record, and the range of timeline positions
+        /// CardData gives for it. CircleChart shows the same chapters.
+        /// </summary>
+        internal static List<ChapterData> GetChapters(CardData cardData, MoveProtectInfo moveProtectInfo, out int startSumTimeSpan, out int endSumTimeSpan)
+        {
+            List<ChapterData> list;
+            int eventSumTimeSpan;
             if (moveProtectInfo.Detect == MoveProtectInfo.DetectStatus.SURV)
             {
                 cardData.GetSurveillanceChapter(moveProtectInfo, out list, out eventSumTimeSpan, out startSumTimeSpan, out endSumTimeSpan);
@@ -184,12 +197,7 @@ namespace SportsDriveRecorder.Controls
             {
                 cardData.GetEventChapter(moveProtectInfo, out list, out eventSumTimeSpan, out startSumTimeSpan, out endSumTimeSpan);
             }
-
-            this.chapterDataList = list;
-            this.startValue = startSumTimeSpan;
-            this.endValue = endSumTimeSpan;
-            this.frames = null;
-            this.Invalidate();
+            return list;
         }
 
         /// <summary>

@@ -10,11 +10,10 @@ namespace SportsDriveRecorder.Controls
     /// ImageInactive while disabled. A quick second click comes as DoubleClick, not as a second
     /// Click, so the designers wire both to the same handler.
     /// </summary>
-    public class PictureButton : Control
+    public class PictureButton : PictureButtonBase
     {
         private Image image;
         private Image imagePushed;
-        private Image imageInactive;
 
         /// <summary>
         /// True while the left button that went down on this control is still held.
@@ -22,10 +21,8 @@ namespace SportsDriveRecorder.Controls
         private bool isPushed;
 
         public PictureButton()
+            : base(true)
         {
-            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
-                | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.Selectable
-                | ControlStyles.StandardClick | ControlStyles.StandardDoubleClick, true);
         }
 
         [Browsable(true), Description("通常時に表示されるイメージです。")]
@@ -52,41 +49,10 @@ namespace SportsDriveRecorder.Controls
             }
         }
 
-        [Browsable(true), Description("無効時に表示されるイメージです。")]
-        [DefaultValue(null)]
-        public Image ImageInactive
-        {
-            get { return this.imageInactive; }
-            set
-            {
-                this.imageInactive = value;
-                this.Invalidate();
-            }
-        }
-
-        /// <summary>
-        /// Raises Click as a mouse click would, unless the button is disabled.
-        /// </summary>
-        public void PerformClick()
-        {
-            if (this.Enabled)
-            {
-                this.OnClick(EventArgs.Empty);
-            }
-        }
-
-        /// <summary>
-        /// The button takes the focus before MouseDown is raised, so handlers that test Focused
-        /// see it focused.
-        /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
-                if (this.CanFocus)
-                {
-                    this.Focus();
-                }
                 this.isPushed = true;
                 this.Invalidate();
             }
@@ -119,7 +85,6 @@ namespace SportsDriveRecorder.Controls
         protected override void OnEnabledChanged(EventArgs e)
         {
             this.isPushed = false;
-            this.Invalidate();
             base.OnEnabledChanged(e);
         }
 
@@ -129,20 +94,7 @@ namespace SportsDriveRecorder.Controls
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            Image drawImage = this.image;
-            if (!this.Enabled && this.imageInactive != null)
-            {
-                drawImage = this.imageInactive;
-            }
-            else if (this.Enabled && this.isPushed && this.imagePushed != null)
-            {
-                drawImage = this.imagePushed;
-            }
-
-            if (drawImage != null)
-            {
-                e.Graphics.DrawImage(drawImage, this.ClientRectangle);
-            }
+            this.DrawImage(e.Graphics, (this.Enabled && this.isPushed && this.imagePushed != null) ? this.imagePushed : this.image);
 
             if (!string.IsNullOrEmpty(this.Text))
             {

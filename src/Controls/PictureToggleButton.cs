@@ -10,21 +10,19 @@ namespace SportsDriveRecorder.Controls
     /// while disabled. A click flips Checked before Click is raised. It is an IButtonControl, so
     /// a form can use it as its CancelButton.
     /// </summary>
-    public class PictureToggleButton : Control, IButtonControl
+    public class PictureToggleButton : PictureButtonBase, IButtonControl
     {
         private Image imageOn;
         private Image imageOff;
-        private Image imageInactive;
         private bool isChecked;
         private DialogResult dialogResult = DialogResult.None;
 
+        /// <summary>
+        /// Every click toggles, so a quick second click must come as Click, not DoubleClick.
+        /// </summary>
         public PictureToggleButton()
+            : base(false)
         {
-            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
-                | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.Selectable
-                | ControlStyles.StandardClick, true);
-            // Every click toggles, so a quick second click must come as Click, not DoubleClick.
-            this.SetStyle(ControlStyles.StandardDoubleClick, false);
         }
 
         /// <summary>
@@ -76,18 +74,6 @@ namespace SportsDriveRecorder.Controls
             }
         }
 
-        [Browsable(true), Description("無効時に表示されるイメージです。")]
-        [DefaultValue(null)]
-        public Image ImageInactive
-        {
-            get { return this.imageInactive; }
-            set
-            {
-                this.imageInactive = value;
-                this.Invalidate();
-            }
-        }
-
         [Browsable(false)]
         public DialogResult DialogResult
         {
@@ -97,18 +83,6 @@ namespace SportsDriveRecorder.Controls
 
         public void NotifyDefault(bool value)
         {
-        }
-
-        /// <summary>
-        /// Clicks the button as the mouse would: flips Checked and raises Click. A form calls it
-        /// for its CancelButton.
-        /// </summary>
-        public void PerformClick()
-        {
-            if (this.Enabled)
-            {
-                this.OnClick(EventArgs.Empty);
-            }
         }
 
         protected virtual void OnCheckedChanged(EventArgs e)
@@ -122,37 +96,13 @@ namespace SportsDriveRecorder.Controls
             base.OnClick(e);
         }
 
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            if (e.Button == MouseButtons.Left && this.CanFocus)
-            {
-                this.Focus();
-            }
-            base.OnMouseDown(e);
-        }
-
-        protected override void OnEnabledChanged(EventArgs e)
-        {
-            this.Invalidate();
-            base.OnEnabledChanged(e);
-        }
-
         /// <summary>
         /// Draws the image for the current state over the whole control. A missing inactive image
         /// falls back to the on or off image.
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
-            Image drawImage = this.isChecked ? this.imageOn : this.imageOff;
-            if (!this.Enabled && this.imageInactive != null)
-            {
-                drawImage = this.imageInactive;
-            }
-
-            if (drawImage != null)
-            {
-                e.Graphics.DrawImage(drawImage, this.ClientRectangle);
-            }
+            this.DrawImage(e.Graphics, this.isChecked ? this.imageOn : this.imageOff);
 
             // Paint is raised after the image is drawn, so handlers can draw over it or change
             // Checked.

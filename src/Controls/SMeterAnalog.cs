@@ -15,7 +15,7 @@ namespace SportsDriveRecorder.Controls
     /// image a line of MeterRadius in BackColorHand stands for it. With animation the hand moves
     /// to a new speed over Duration ms.
     /// </summary>
-    public class SMeterAnalog : Control
+    public class SMeterAnalog : SpeedMeter
     {
         private Image meterImage;
         private Image handImage;
@@ -24,7 +24,6 @@ namespace SportsDriveRecorder.Controls
         private Point posHandCenter;
         private int meterRadius = 50;
         private Color backColorHand = Color.White;
-        private int duration = 0;
 
         /// <summary>
         /// Hand angles (degrees) at 0 and at FullScaleSpeed.
@@ -32,24 +31,7 @@ namespace SportsDriveRecorder.Controls
         protected double angleAtZero = -90;
         protected double angleAtFullScale = 90;
 
-        /// <summary>
-        /// Speed the hand shows now, the speed it moves to, and where the move started.
-        /// </summary>
-        private double shownSpeed;
-        private double targetSpeed;
-        private double fromSpeed;
-        private int animationStart;
         private bool isGps;
-
-        private readonly Timer animationTimer = new Timer();
-
-        public SMeterAnalog()
-        {
-            this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer
-                | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
-            this.animationTimer.Interval = 30;
-            this.animationTimer.Tick += new EventHandler(this.animationTimer_Tick);
-        }
 
         #region プロパティ
 
@@ -106,14 +88,6 @@ namespace SportsDriveRecorder.Controls
             set { this.backColorHand = value; this.Invalidate(); }
         }
 
-        [Browsable(true), Description("針が新しい速度まで動く時間(ミリ秒)です。")]
-        [DefaultValue(0)]
-        public int Duration
-        {
-            get { return this.duration; }
-            set { this.duration = value; }
-        }
-
         [Browsable(true), Description("0km/h の時の針の角度です。")]
         [DefaultValue(-90D)]
         public double RevisionAngleHand_0km
@@ -141,56 +115,20 @@ namespace SportsDriveRecorder.Controls
         }
 
         /// <summary>
-        /// The frame's speed in this meter's unit.
+        /// The hand image follows the frame's GPS fix.
         /// </summary>
-        protected virtual double GetSpeed(VideoFrame frame)
+        protected override void SetFrame(VideoFrame frame)
         {
-            return frame.Speed;
-        }
-
-        /// <summary>
-        /// Shows a frame's speed, moving the hand there over Duration ms when animated.
-        /// </summary>
-        public void SetContents(VideoFrame videoFrame, bool isAnimation)
-        {
-            this.isGps = videoFrame.GPS;
-            this.targetSpeed = this.GetSpeed(videoFrame);
-            if (isAnimation && this.duration > 0)
-            {
-                this.fromSpeed = this.shownSpeed;
-                this.animationStart = Environment.TickCount;
-                this.animationTimer.Start();
-            }
-            else
-            {
-                this.animationTimer.Stop();
-                this.shownSpeed = this.targetSpeed;
-            }
+            this.isGps = frame.GPS;
             this.Invalidate();
         }
 
         /// <summary>
-        /// Puts the hand back to 0 as with no GPS fix.
+        /// The hand goes back to 0 as with no GPS fix.
         /// </summary>
-        public void ClearContents()
+        protected override void ClearFrame()
         {
-            this.animationTimer.Stop();
             this.isGps = false;
-            this.shownSpeed = 0;
-            this.targetSpeed = 0;
-            this.Invalidate();
-        }
-
-        private void animationTimer_Tick(object sender, EventArgs e)
-        {
-            double rate = (double)(Environment.TickCount - this.animationStart) / this.duration;
-            if (rate >= 1)
-            {
-                rate = 1;
-                this.animationTimer.Stop();
-            }
-            this.shownSpeed = this.fromSpeed + (this.targetSpeed - this.fromSpeed) * rate;
-            this.Invalidate();
         }
 
         /// <summary>
@@ -199,7 +137,7 @@ namespace SportsDriveRecorder.Controls
         /// </summary>
         protected double GetHandAngle()
         {
-            double rate = Math.Max(0, Math.Min(1, this.shownSpeed / this.FullScaleSpeed));
+            double rate = Math.Max(0, Math.Min(1, this.ShownSpeed / this.FullScaleSpeed));
             return this.angleAtZero + (this.angleAtFullScale - this.angleAtZero) * rate;
         }
 
@@ -230,15 +168,6 @@ namespace SportsDriveRecorder.Controls
             g.Restore(state);
 
             base.OnPaint(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                this.animationTimer.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }

@@ -52,35 +52,16 @@ namespace SportsDriveRecorder.Dialogs
             this.btnBrowse.UseVisualStyleBackColor = true;
             this.btnBrowse.Click += new EventHandler(this.btnBrowse_Click);
 
-            this.btnOk = new Button();
-            this.btnOk.Location = new Point(212, 182);
-            this.btnOk.Size = new Size(75, 25);
-            this.btnOk.Text = "OK";
-            this.btnOk.Name = "btnOk";
-            this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-
-            this.btnCancel = new Button();
-            this.btnCancel.Location = new Point(293, 182);
-            this.btnCancel.Size = new Size(75, 25);
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.UseVisualStyleBackColor = true;
-
             this.folderBrowserDialog = new FolderBrowserDialog();
 
             this.pnlMain.Controls.Add(this.lblDrive);
             this.pnlMain.Controls.Add(this.lstDrive);
             this.pnlMain.Controls.Add(this.txtPath);
             this.pnlMain.Controls.Add(this.btnBrowse);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(212, 182), new EventHandler(this.btnOk_Click));
 
             this.Title = Resources.MessageBoxSelectFolder;
             this.BtnPopupVisible = false;
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(380, 245);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;

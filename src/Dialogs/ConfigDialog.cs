@@ -77,30 +77,11 @@ namespace SportsDriveRecorder.Dialogs
             this.chkWifiPassReset.CheckedChanged += new EventHandler(this.chkWifiPassReset_CheckedChanged);
             this.AddRow("Wi-Fi password", this.chkWifiPassReset);
 
-            this.btnOk = new Button();
-            this.btnOk.Location = new Point(244, 412);
-            this.btnOk.Size = new Size(75, 25);
-            this.btnOk.Text = "OK";
-            this.btnOk.Name = "btnOk";
-            this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-
-            this.btnCancel = new Button();
-            this.btnCancel.Location = new Point(325, 412);
-            this.btnCancel.Size = new Size(75, 25);
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.UseVisualStyleBackColor = true;
-
             this.pnlMain.Controls.Add(this.tblItems);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(244, 412), new EventHandler(this.btnOk_Click));
 
             this.Title = "Recorder settings";
             this.BtnPopupVisible = false;
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(410, 475);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;

@@ -187,6 +187,36 @@ namespace SportsDriveRecorder.Dialogs
             }
         }
 
+        /// <summary>
+        /// Puts the OK and Cancel buttons side by side on pnlMain, OK at okLocation, and makes them
+        /// the dialog's accept and cancel buttons: OK runs okClick, Cancel closes the dialog with
+        /// DialogResult.Cancel. Called after the dialog's other controls are added, so the two
+        /// buttons come last in the tab order.
+        /// </summary>
+        protected void AddOkCancelButtons(out Button btnOk, out Button btnCancel, Point okLocation, EventHandler okClick)
+        {
+            btnOk = new Button();
+            btnOk.Location = okLocation;
+            btnOk.Size = new Size(75, 25);
+            btnOk.Text = "OK";
+            btnOk.Name = "btnOk";
+            btnOk.UseVisualStyleBackColor = true;
+            btnOk.Click += okClick;
+
+            btnCancel = new Button();
+            btnCancel.Location = new Point(okLocation.X + 81, okLocation.Y);
+            btnCancel.Size = new Size(75, 25);
+            btnCancel.Text = "Cancel";
+            btnCancel.Name = "btnCancel";
+            btnCancel.DialogResult = DialogResult.Cancel;
+            btnCancel.UseVisualStyleBackColor = true;
+
+            this.pnlMain.Controls.Add(btnOk);
+            this.pnlMain.Controls.Add(btnCancel);
+            this.AcceptButton = btnOk;
+            this.CancelButton = btnCancel;
+        }
+
         private void btnPopup_Click(object sender, EventArgs e)
         {
             if (this.BtnPopupClick != null)

@@ -12,12 +12,14 @@ namespace SportsDriveRecorder.Dialogs
     /// Asks where the snapshot of the current frame is saved (folder and file name) and which
     /// data are written on it. PathExport comes in as the folder and goes out, after OK, as the
     /// full path of the JPEG file. For a video that was already cut the data written on it are
-    /// fixed by the video, so the check boxes cannot be changed.
+    /// fixed by the video, so the check boxes cannot be changed. ExportMovieDialog asks the same
+    /// for a cut of the movie and derives from this dialog.
     /// </summary>
     public class ExportPictureDialog : CustomDialog
     {
         private const string EXTENSION_JPG = ".jpg";
 
+        private readonly string extension;
         private bool isCutVideo;
         private string pathExport;
         private bool chkDatetime;
@@ -35,16 +37,29 @@ namespace SportsDriveRecorder.Dialogs
         private CheckBox cbSpeed;
         private CheckBox cbAcceleration;
         private CheckBox cbPoint;
-        private Button btnOk;
-        private Button btnCancel;
+        protected Button btnOk;
+        protected Button btnCancel;
 
         /// <summary>
         /// The display mode does not change what is asked.
         /// </summary>
         public ExportPictureDialog(CommonConst.DispMode dispMode, bool isCutVideo)
+            : this(isCutVideo, EXTENSION_JPG, 0)
+        {
+            this.ClientSize = new Size(386, 198);
+            this.Name = "ExportPictureDialog";
+            this.Title = "Snapshot";
+        }
+
+        /// <summary>
+        /// Lays out the folder, file name and check box rows top pixels lower than the snapshot
+        /// dialog does, for the given file extension; the Save and Cancel buttons go below them.
+        /// </summary>
+        protected ExportPictureDialog(bool isCutVideo, string extension, int top)
         {
             this.isCutVideo = isCutVideo;
-            InitializeComponent();
+            this.extension = extension;
+            InitializeComponent(top);
             this.StartPosition = FormStartPosition.Manual;
         }
 
@@ -149,9 +164,21 @@ namespace SportsDriveRecorder.Dialogs
             }
         }
 
+        /// <summary>
+        /// Checked on Save before the folder and the file name; false keeps the dialog open.
+        /// </summary>
+        protected virtual bool CanExport()
+        {
+            return true;
+        }
+
         private void btnOk_Click(object sender, EventArgs e)
         {
-            string path = GetExportPath(this, txtFolder, txtFileName, EXTENSION_JPG);
+            if (!CanExport())
+            {
+                return;
+            }
+            string path = GetExportPath(this, txtFolder, txtFileName, extension);
             if (path == null)
             {
                 return;
@@ -169,7 +196,7 @@ namespace SportsDriveRecorder.Dialogs
             this.DialogResult = DialogResult.Cancel;
         }
 
-        private void InitializeComponent()
+        private void InitializeComponent(int top)
         {
             this.lblFolder = new Label();
             this.txtFolder = new TextBox();
@@ -188,16 +215,16 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // lblFolder / txtFolder / btnFolder
             // 
-            this.lblFolder.Location = new Point(12, 12);
+            this.lblFolder.Location = new Point(12, top + 12);
             this.lblFolder.Name = "lblFolder";
             this.lblFolder.Size = new Size(80, 22);
             this.lblFolder.Text = "Folder";
             this.lblFolder.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtFolder.Location = new Point(96, 12);
+            this.txtFolder.Location = new Point(96, top + 12);
             this.txtFolder.Name = "txtFolder";
             this.txtFolder.Size = new Size(240, 22);
             this.txtFolder.TabIndex = 0;
-            this.btnFolder.Location = new Point(340, 11);
+            this.btnFolder.Location = new Point(340, top + 11);
             this.btnFolder.Name = "btnFolder";
             this.btnFolder.Size = new Size(32, 24);
             this.btnFolder.TabIndex = 1;
@@ -206,39 +233,39 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // lblFileName / txtFileName / lblExtension
             // 
-            this.lblFileName.Location = new Point(12, 42);
+            this.lblFileName.Location = new Point(12, top + 42);
             this.lblFileName.Name = "lblFileName";
             this.lblFileName.Size = new Size(80, 22);
             this.lblFileName.Text = "File name";
             this.lblFileName.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtFileName.Location = new Point(96, 42);
+            this.txtFileName.Location = new Point(96, top + 42);
             this.txtFileName.Name = "txtFileName";
             this.txtFileName.Size = new Size(240, 22);
             this.txtFileName.TabIndex = 2;
-            this.lblExtension.Location = new Point(340, 42);
+            this.lblExtension.Location = new Point(340, top + 42);
             this.lblExtension.Name = "lblExtension";
             this.lblExtension.Size = new Size(40, 22);
-            this.lblExtension.Text = EXTENSION_JPG;
+            this.lblExtension.Text = extension;
             this.lblExtension.TextAlign = ContentAlignment.MiddleLeft;
             // 
             // check boxes
             // 
-            this.cbDatetime.Location = new Point(96, 72);
+            this.cbDatetime.Location = new Point(96, top + 72);
             this.cbDatetime.Name = "cbDatetime";
             this.cbDatetime.Size = new Size(130, 22);
             this.cbDatetime.TabIndex = 3;
             this.cbDatetime.Text = "Date and time";
-            this.cbSpeed.Location = new Point(230, 72);
+            this.cbSpeed.Location = new Point(230, top + 72);
             this.cbSpeed.Name = "cbSpeed";
             this.cbSpeed.Size = new Size(130, 22);
             this.cbSpeed.TabIndex = 4;
             this.cbSpeed.Text = "Speed";
-            this.cbAcceleration.Location = new Point(96, 98);
+            this.cbAcceleration.Location = new Point(96, top + 98);
             this.cbAcceleration.Name = "cbAcceleration";
             this.cbAcceleration.Size = new Size(130, 22);
             this.cbAcceleration.TabIndex = 5;
             this.cbAcceleration.Text = "Acceleration";
-            this.cbPoint.Location = new Point(230, 98);
+            this.cbPoint.Location = new Point(230, top + 98);
             this.cbPoint.Name = "cbPoint";
             this.cbPoint.Size = new Size(130, 22);
             this.cbPoint.TabIndex = 6;
@@ -246,13 +273,13 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // btnOk / btnCancel
             // 
-            this.btnOk.Location = new Point(204, 132);
+            this.btnOk.Location = new Point(204, top + 132);
             this.btnOk.Name = "btnOk";
             this.btnOk.Size = new Size(80, 28);
             this.btnOk.TabIndex = 7;
             this.btnOk.Text = "Save";
             this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new Point(292, 132);
+            this.btnCancel.Location = new Point(292, top + 132);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(80, 28);
             this.btnCancel.TabIndex = 8;
@@ -279,10 +306,7 @@ namespace SportsDriveRecorder.Dialogs
             this.AcceptButton = this.btnOk;
             this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
-            this.ClientSize = new Size(386, 198);
-            this.Name = "ExportPictureDialog";
             this.ShowInTaskbar = false;
-            this.Title = "Snapshot";
             this.pnlMain.ResumeLayout(false);
             this.ResumeLayout(false);
         }

@@ -48,32 +48,13 @@ namespace SportsDriveRecorder.Dialogs
             this.rbModel22.Text = "Model " + ResTemplId.FILE_VERSION_22;
             this.rbModel22.Name = "rbModel22";
 
-            this.btnOk = new Button();
-            this.btnOk.Location = new Point(132, 96);
-            this.btnOk.Size = new Size(75, 25);
-            this.btnOk.Text = "OK";
-            this.btnOk.Name = "btnOk";
-            this.btnOk.UseVisualStyleBackColor = true;
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-
-            this.btnCancel = new Button();
-            this.btnCancel.Location = new Point(213, 96);
-            this.btnCancel.Size = new Size(75, 25);
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.UseVisualStyleBackColor = true;
-
             this.pnlMain.Controls.Add(this.lblCard);
             this.pnlMain.Controls.Add(this.rbModelStandard);
             this.pnlMain.Controls.Add(this.rbModel22);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(132, 96), new EventHandler(this.btnOk_Click));
 
             this.Title = "Select model";
             this.BtnPopupVisible = false;
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.ClientSize = new Size(300, 160);
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
