@@ -22,12 +22,31 @@ namespace SportsDriveRecorder.Tests
 
         public static string Move { get { return Path.Combine(Root, "MOVE"); } }
 
-        /// <summary>A fresh folder under the temp folder.</summary>
+        private static readonly System.Collections.Generic.List<string> folders = MakeFolderList();
+
+        /// <summary>A fresh folder under the temp folder, removed when the run ends.</summary>
         public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "sdr-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            lock (folders)
+            {
+                folders.Add(dir);
+            }
             return dir;
+        }
+
+        private static System.Collections.Generic.List<string> MakeFolderList()
+        {
+            var list = new System.Collections.Generic.List<string>();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                foreach (string dir in list.Where(Directory.Exists))
+                {
+                    try { Directory.Delete(dir, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+                }
+            };
+            return list;
         }
 
         /// <summary>A card of the test's own, copied from the shared one (or written anew).</summary>
