@@ -115,15 +115,15 @@ namespace SportsDriveRecorder
                 // is restored.
                 this.isLoading = true;
 
-                // Map markers for chapters are named "C" plus the row index. The name must match
-                // the one used when the markers were added, or no marker is highlighted.
-                string markerName = String.Format("{0}{1}", "C", num);
-                this.webMapControl.ChangeActiveMarker(markerName);
-
                 var dataRowView = (DataRowView)this.dgvChapter.CurrentRow.DataBoundItem;
                 // The row keeps the ChapterData object itself, so the chapter is read from the row
                 // and not from a list index.
                 var chapterData = (SportsDriveRecorder.Types.ChapterData)dataRowView.Row[this.colChapterChapterData];
+
+                // Map markers for chapters are named "C" plus the trip index and the row index. The
+                // name must match the one used when the markers were added, or no marker is highlighted.
+                string markerName = String.Format("{0}{1}-{2}", "C", this.cardData.TripList.IndexOf(chapterData.Parent), num);
+                this.webMapControl.ChangeActiveMarker(markerName);
 
                 if (dataRowView.Row[this.colChapterThumb] == DBNull.Value)
                 {

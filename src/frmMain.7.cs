@@ -942,9 +942,6 @@ namespace SportsDriveRecorder
             // 緯度経度
             int latitude = 0, longitude = 0;
 
-            // count 
-            int m_count = 0;
-
             // Chapter
             for (int tripIdx = 0; tripIdx < cardData.TripList.Count; tripIdx++)
             {
@@ -980,7 +977,7 @@ namespace SportsDriveRecorder
                     if (lat != 0 || lng != 0)
                     {
                         string timeString = time.Value.ToString(dateFormat, dateTimeCultureInfo);
-                        string sLabel = string.Format("{0}{1}", "C", m_count++);
+                        string sLabel = string.Format("{0}{1}-{2}", "C", tripIdx, chapterIdx);
 
                         webMapControl. AddMarker(sLabel, lat, lng, timeString,MarkerType.CHAPTER_TIME,tripIdx,chapterIdx);
 

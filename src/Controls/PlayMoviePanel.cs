@@ -1825,7 +1825,7 @@ namespace SportsDriveRecorder.Controls
 
                 // The position is taken before SetContents replaces valueInfo, so it can be
                 // carried over to the new main camera.
-                int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, ChpIndexMain, this.Value);
+                int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, 0, this.Value);
                 IsChangeToMainClick = true;
 
                 if (cardData.DispActiveType.Equals(CardData.ActiveType.EventRec))
@@ -1880,7 +1880,7 @@ namespace SportsDriveRecorder.Controls
                 playMovieInVehicle.ClearContents(true);
                 playMovieInVehicle.LblCameraType = GetMainCameraText(tmpMain.ToString());
 
-                int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, ChpIndexMain, this.Value);
+                int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, 0, this.Value);
                 IsChangeToMainClick = true;
                 if (cardData.DispActiveType.Equals(CardData.ActiveType.EventRec))
                 {
@@ -3834,7 +3834,7 @@ namespace SportsDriveRecorder.Controls
 
         public void SetPlayMovContents()
         {
-            int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, ChpIndexMain, this.Value);
+            int sumFrameTimeSpan = SportsDriveRecorder.Util.PictureDataUtil.GetSumFrameTimeSpan(this.TripMain.ChapterDataList, 0, this.Value);
             IsChangeToMainClick = true;
 
             if (cardData.DispActiveType.Equals(CardData.ActiveType.EventRec))

@@ -208,17 +208,17 @@ namespace SportsDriveRecorder.Controls
         }
 
         /// <summary>
-        /// Raises PictureDataIndexChanged first when the value moved into another chapter.
+        /// Raises PictureDataIndexChanged after ValueChanged when the value moved into another chapter.
         /// </summary>
         protected override void OnValueChanged(EventArgs e)
         {
+            base.OnValueChanged(e);
             int index = this.GetPictureDataIndex();
             if (index != this.pictureDataIndex)
             {
                 this.pictureDataIndex = index;
                 if (this.PictureDataIndexChanged != null) this.PictureDataIndexChanged(this, EventArgs.Empty);
             }
-            base.OnValueChanged(e);
         }
 
         /// <summary>

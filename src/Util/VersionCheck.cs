@@ -11,7 +11,9 @@ namespace SportsDriveRecorder.Util
     /// バージョンチェック
     /// </summary>
     /// <remarks>
-    /// Start reads the latest version ("major.minor.build.private") from Url on a worker thread.
+    /// Start reads the latest version ("major.minor.build.private") on a worker thread, from the
+    /// address in the environment variable SDR_URL_VER_CHECK when it is set (the tests point it at
+    /// this machine), else from CommonConst.URL_VER_CHECK.
     /// When it has one, DownloadFileCompleted is raised on the thread that called Start (the UI
     /// thread). With no answer nothing is raised and the program goes on.
     /// </remarks>
@@ -26,23 +28,13 @@ namespace SportsDriveRecorder.Util
 
         private Version latestVersion;
 
-        public VersionCheck()
-        {
-            this.Url = CommonConst.URL_VER_CHECK;
-        }
-
-        /// <summary>
-        /// Address of the text that holds the latest version.
-        /// </summary>
-        public string Url { get; set; }
-
         /// <summary>
         /// 最新バージョンの取得開始
         /// </summary>
         public void Start()
         {
             SynchronizationContext context = SynchronizationContext.Current ?? new SynchronizationContext();
-            string url = this.Url;
+            string url = Environment.GetEnvironmentVariable("SDR_URL_VER_CHECK") ?? CommonConst.URL_VER_CHECK;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 Version version = GetLatestVersion(url);
