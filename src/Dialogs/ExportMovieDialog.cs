@@ -88,10 +88,10 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // btnOk / btnClear / btnCancel
             // 
-            this.btnOk.Location = new Point(116, 156);
+            this.btnOk.Location = new Point(123, 156);
             this.btnClear.Location = new Point(204, 156);
             this.btnClear.Name = "btnClear";
-            this.btnClear.Size = new Size(80, 28);
+            this.btnClear.Size = new Size(75, 25);
             this.btnClear.TabIndex = 8;
             this.btnClear.Text = "Clear range";
             this.btnClear.Click += new EventHandler(this.btnClear_Click);

@@ -191,11 +191,6 @@ namespace SportsDriveRecorder.Dialogs
             this.DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent(int top)
         {
             this.lblFolder = new Label();
@@ -208,8 +203,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cbSpeed = new CheckBox();
             this.cbAcceleration = new CheckBox();
             this.cbPoint = new CheckBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -271,21 +264,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cbPoint.TabIndex = 6;
             this.cbPoint.Text = "Position";
             // 
-            // btnOk / btnCancel
-            // 
-            this.btnOk.Location = new Point(204, top + 132);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 7;
-            this.btnOk.Text = "Save";
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new Point(292, top + 132);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 8;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            // 
             // pnlMain
             // 
             this.pnlMain.Controls.Add(this.lblFolder);
@@ -298,13 +276,11 @@ namespace SportsDriveRecorder.Dialogs
             this.pnlMain.Controls.Add(this.cbSpeed);
             this.pnlMain.Controls.Add(this.cbAcceleration);
             this.pnlMain.Controls.Add(this.cbPoint);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(204, top + 132), new EventHandler(this.btnOk_Click));
+            this.btnOk.Text = "Save";
             // 
             // ExportPictureDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ShowInTaskbar = false;
             this.pnlMain.ResumeLayout(false);

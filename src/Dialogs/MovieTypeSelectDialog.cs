@@ -233,11 +233,6 @@ namespace SportsDriveRecorder.Dialogs
             this.DialogResult = DialogResult.OK;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             this.rdoCard = new RadioButton();
@@ -250,8 +245,6 @@ namespace SportsDriveRecorder.Dialogs
             this.txtBackup = new TextBox();
             this.btnBackup = new Button();
             this.cmbBackup = new ComboBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -315,21 +308,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cmbBackup.Size = new Size(300, 22);
             this.cmbBackup.TabIndex = 9;
             // 
-            // btnOk / btnCancel
-            // 
-            this.btnOk.Location = new Point(204, 210);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 10;
-            this.btnOk.Text = "Open";
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new Point(292, 210);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 11;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            // 
             // pnlMain
             // 
             this.pnlMain.Controls.Add(this.rdoCard);
@@ -342,13 +320,11 @@ namespace SportsDriveRecorder.Dialogs
             this.pnlMain.Controls.Add(this.txtBackup);
             this.pnlMain.Controls.Add(this.btnBackup);
             this.pnlMain.Controls.Add(this.cmbBackup);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(204, 210), new EventHandler(this.btnOk_Click));
+            this.btnOk.Text = "Open";
             // 
             // MovieTypeSelectDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ClientSize = new Size(386, 276);
             this.Name = "MovieTypeSelectDialog";

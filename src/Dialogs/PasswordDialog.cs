@@ -46,8 +46,6 @@ namespace SportsDriveRecorder.Dialogs
             this.lblPassword = new Label();
             this.txtPassword = new TextBox();
             this.lblMessage = new Label();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -75,36 +73,15 @@ namespace SportsDriveRecorder.Dialogs
             this.lblMessage.Size = new Size(264, 22);
             this.lblMessage.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // btnOk
-            // 
-            this.btnOk.Location = new Point(108, 72);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 1;
-            this.btnOk.Text = "OK";
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            // 
-            // btnCancel
-            // 
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(196, 72);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 2;
-            this.btnCancel.Text = "Cancel";
-            // 
             // pnlMain
             // 
             this.pnlMain.Controls.Add(this.lblPassword);
             this.pnlMain.Controls.Add(this.txtPassword);
             this.pnlMain.Controls.Add(this.lblMessage);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(108, 72), new EventHandler(this.btnOk_Click));
             // 
             // PasswordDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ClientSize = new Size(290, 138);
             this.Name = "PasswordDialog";

@@ -195,11 +195,6 @@ namespace SportsDriveRecorder.Dialogs
             }
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         private void InitializeComponent()
         {
             this.chkFront = new CheckBox();
@@ -208,8 +203,6 @@ namespace SportsDriveRecorder.Dialogs
             this.lblFront = new Label();
             this.lblRear = new Label();
             this.lblInvehicle = new Label();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -243,24 +236,6 @@ namespace SportsDriveRecorder.Dialogs
             this.lblInvehicle.Size = new Size(60, 24);
             this.lblInvehicle.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // btnOk
-            // 
-            this.btnOk.Location = new Point(84, 116);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 3;
-            this.btnOk.Text = "OK";
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            // 
-            // btnCancel
-            // 
-            this.btnCancel.Location = new Point(172, 116);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 4;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            // 
             // pnlMain
             // 
             this.pnlMain.Controls.Add(this.chkFront);
@@ -269,13 +244,10 @@ namespace SportsDriveRecorder.Dialogs
             this.pnlMain.Controls.Add(this.lblRear);
             this.pnlMain.Controls.Add(this.chkInvehicle);
             this.pnlMain.Controls.Add(this.lblInvehicle);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(84, 116), new EventHandler(this.btnOk_Click));
             // 
             // PlaybackScreenSettingDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ClientSize = new Size(268, 186);
             this.Name = "PlaybackScreenSettingDialog";

@@ -124,8 +124,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cmbB = new ComboBox();
             this.lblC = new Label();
             this.cmbC = new ComboBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -162,21 +160,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cmbC.Size = new Size(100, 22);
             this.cmbC.TabIndex = 2;
             // 
-            // btnOk / btnCancel
-            // 
-            this.btnOk.DialogResult = DialogResult.OK;
-            this.btnOk.Location = new Point(98, 110);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 3;
-            this.btnOk.Text = "OK";
-            this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(186, 110);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 4;
-            this.btnCancel.Text = "Cancel";
-            // 
             // pnlMain
             // 
             this.pnlMain.Controls.Add(this.lblA);
@@ -185,13 +168,11 @@ namespace SportsDriveRecorder.Dialogs
             this.pnlMain.Controls.Add(this.cmbB);
             this.pnlMain.Controls.Add(this.lblC);
             this.pnlMain.Controls.Add(this.cmbC);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(98, 110), null);
+            this.btnOk.DialogResult = DialogResult.OK;
             // 
             // TiltSettingDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ClientSize = new Size(280, 176);
             this.Name = "TiltSettingDialog";

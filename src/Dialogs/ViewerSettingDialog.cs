@@ -177,11 +177,6 @@ namespace SportsDriveRecorder.Dialogs
             this.DialogResult = isRestart ? DialogResult.OK : DialogResult.Ignore;
         }
 
-        private void btnCancel_Click(object sender, EventArgs e)
-        {
-            this.DialogResult = DialogResult.Cancel;
-        }
-
         private void AddRow(Label label, ComboBox comboBox, string text, int row)
         {
             label.Location = new Point(12, 12 + row * 30);
@@ -208,8 +203,6 @@ namespace SportsDriveRecorder.Dialogs
             this.cmbSummerTime = new ComboBox();
             this.lblSpeedMeter = new Label();
             this.cmbSpeedMeter = new ComboBox();
-            this.btnOk = new Button();
-            this.btnCancel = new Button();
             this.pnlMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -225,28 +218,10 @@ namespace SportsDriveRecorder.Dialogs
             AddRow(this.lblTimeZone, this.cmbTimeZone, "Time zone", 2);
             AddRow(this.lblSummerTime, this.cmbSummerTime, "Summer time", 3);
             AddRow(this.lblSpeedMeter, this.cmbSpeedMeter, "Speed unit", 4);
-            // 
-            // btnOk / btnCancel
-            // 
-            this.btnOk.Location = new Point(288, 166);
-            this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(80, 28);
-            this.btnOk.TabIndex = 5;
-            this.btnOk.Text = "OK";
-            this.btnOk.Click += new EventHandler(this.btnOk_Click);
-            this.btnCancel.Location = new Point(376, 166);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(80, 28);
-            this.btnCancel.TabIndex = 6;
-            this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            this.pnlMain.Controls.Add(this.btnOk);
-            this.pnlMain.Controls.Add(this.btnCancel);
+            this.AddOkCancelButtons(out this.btnOk, out this.btnCancel, new Point(288, 166), new EventHandler(this.btnOk_Click));
             // 
             // ViewerSettingDialog
             // 
-            this.AcceptButton = this.btnOk;
-            this.CancelButton = this.btnCancel;
             this.BtnPopupVisible = false;
             this.ClientSize = new Size(470, 232);
             this.Name = "ViewerSettingDialog";
