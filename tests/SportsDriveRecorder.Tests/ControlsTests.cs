@@ -446,39 +446,27 @@ namespace SportsDriveRecorder.Tests
         [Fact]
         public void BackupTreeListsChecksAndSumsSampleCard()
         {
-            using (CardData card = TestCard.Open())
+            WithBackupTree((card, tree) =>
             {
-                Ui.Run(() =>
-                {
-                    using (var form = new Form())
-                    using (var tree = new TreeDataGridView { Dock = DockStyle.Fill })
-                    {
-                        form.Controls.Add(tree);
-                        form.Show();
-                        tree.SetData(card);
+                // two trips of two chapters: a header row and its chapter rows each
+                Assert.Equal(2, tree.TripCount);
+                Assert.Equal(4, tree.ChapterCount);
+                Assert.Equal(6, tree.Rows.Count);
+                // the shock is in trip 1's second chapter: it and its trip carry the mark
+                Assert.Equal(Properties.Resources.EVENT_YES, tree[tree.eventIndex, 2].FormattedValue);
+                Assert.Equal(Properties.Resources.EVENT_YES, tree[tree.eventIndex, 0].FormattedValue);
 
-                        // two trips of two chapters: a header row and its chapter rows each
-                        Assert.Equal(2, tree.TripCount);
-                        Assert.Equal(4, tree.ChapterCount);
-                        Assert.Equal(6, tree.Rows.Count);
-                        // the shock is in trip 1's second chapter: it and its trip carry the mark
-                        Assert.Equal(Properties.Resources.EVENT_YES, tree[tree.eventIndex, 2].FormattedValue);
-                        Assert.Equal(Properties.Resources.EVENT_YES, tree[tree.eventIndex, 0].FormattedValue);
+                tree.CheckOnAll();
+                List<ChapterData> chapters = card.TripList.SelectMany(t => t.ChapterDataList).ToList();
+                Assert.Equal(4, tree.GetCheckChapterCount());
+                Assert.Equal(chapters.Sum(c => new System.IO.FileInfo(c.PathMove).Length), tree.GetFileSize());
+                Assert.Equal(chapters.Select(c => c.PathMove), tree.GetPathList());
+                Assert.Equal(chapters.Select(c => c.PathMp4), tree.GetMP4List());
 
-                        tree.CheckOnAll();
-                        List<ChapterData> chapters = card.TripList.SelectMany(t => t.ChapterDataList).ToList();
-                        Assert.Equal(4, tree.GetCheckChapterCount());
-                        Assert.Equal(chapters.Sum(c => new System.IO.FileInfo(c.PathMove).Length), tree.GetFileSize());
-                        Assert.Equal(chapters.Select(c => c.PathMove), tree.GetPathList());
-                        Assert.Equal(chapters.Select(c => c.PathMp4), tree.GetMP4List());
-
-                        tree.CheckOffAll();
-                        Assert.Equal(0, tree.GetCheckChapterCount());
-                        Assert.Equal(0, tree.GetFileSize());
-                        form.Close();
-                    }
-                });
-            }
+                tree.CheckOffAll();
+                Assert.Equal(0, tree.GetCheckChapterCount());
+                Assert.Equal(0, tree.GetFileSize());
+            });
         }
 
         /// <summary>
@@ -488,32 +476,20 @@ namespace SportsDriveRecorder.Tests
         [Fact]
         public void BackupTreeStartsWithPlayingChapterChecked()
         {
-            using (CardData card = TestCard.Open())
+            WithBackupTree((card, tree) =>
             {
                 ChapterData playing = card.TripList[1].ChapterDataList[1];
-                Ui.Run(() =>
-                {
-                    using (var form = new Form())
-                    using (var tree = new TreeDataGridView { Dock = DockStyle.Fill })
-                    {
-                        form.Controls.Add(tree);
-                        form.Show();
-                        tree.PlayChapter = playing;
-                        tree.SetData(card);
 
-                        // rows: trip 1, its 2 chapters, trip 2, its 2 chapters
-                        Assert.Equal(new[] { playing.PathMove }, tree.GetPathList());
-                        Assert.Equal(TreeDataGridView.CheckStatus.Unknown, tree[tree.tripIndex, 3].Value);
-                        Assert.Equal(TreeDataGridView.CheckStatus.Off, tree[tree.tripIndex, 0].Value);
-                        Assert.False(tree.Rows[1].Visible);
-                        Assert.True(tree.Rows[5].Visible);
+                // rows: trip 1, its 2 chapters, trip 2, its 2 chapters
+                Assert.Equal(new[] { playing.PathMove }, tree.GetPathList());
+                Assert.Equal(TreeDataGridView.CheckStatus.Unknown, tree[tree.tripIndex, 3].Value);
+                Assert.Equal(TreeDataGridView.CheckStatus.Off, tree[tree.tripIndex, 0].Value);
+                Assert.False(tree.Rows[1].Visible);
+                Assert.True(tree.Rows[5].Visible);
 
-                        tree[tree.tripIndex, 3].Value = TreeDataGridView.CheckStatus.On;
-                        Assert.Equal(card.TripList[1].ChapterDataList.Select(c => c.PathMove), tree.GetPathList());
-                        form.Close();
-                    }
-                });
-            }
+                tree[tree.tripIndex, 3].Value = TreeDataGridView.CheckStatus.On;
+                Assert.Equal(card.TripList[1].ChapterDataList.Select(c => c.PathMove), tree.GetPathList());
+            }, card => card.TripList[1].ChapterDataList[1]);
         }
 
         /// <summary>
@@ -522,29 +498,18 @@ namespace SportsDriveRecorder.Tests
         [Fact]
         public void BackupTreeTripFollowsItsChapters()
         {
-            using (CardData card = TestCard.Open())
+            WithBackupTree((card, tree) =>
             {
                 ChapterData first = card.TripList[0].ChapterDataList[0];
-                Ui.Run(() =>
-                {
-                    using (var form = new Form())
-                    using (var tree = new TreeDataGridView { Dock = DockStyle.Fill })
-                    {
-                        form.Controls.Add(tree);
-                        form.Show();
-                        tree.SetData(card);
 
-                        tree[tree.chapterIndex, 1].Value = true;
-                        Assert.Equal(TreeDataGridView.CheckStatus.Unknown, tree[tree.tripIndex, 0].Value);
-                        Assert.Equal(new System.IO.FileInfo(first.PathMove).Length, tree.GetFileSize());
+                tree[tree.chapterIndex, 1].Value = true;
+                Assert.Equal(TreeDataGridView.CheckStatus.Unknown, tree[tree.tripIndex, 0].Value);
+                Assert.Equal(new System.IO.FileInfo(first.PathMove).Length, tree.GetFileSize());
 
-                        tree[tree.chapterIndex, 2].Value = true;
-                        Assert.Equal(TreeDataGridView.CheckStatus.On, tree[tree.tripIndex, 0].Value);
-                        Assert.Equal(2, tree.GetCheckChapterCount());
-                        form.Close();
-                    }
-                });
-            }
+                tree[tree.chapterIndex, 2].Value = true;
+                Assert.Equal(TreeDataGridView.CheckStatus.On, tree[tree.tripIndex, 0].Value);
+                Assert.Equal(2, tree.GetCheckChapterCount());
+            });
         }
 
         /// <summary>
@@ -553,6 +518,28 @@ namespace SportsDriveRecorder.Tests
         /// </summary>
         [Fact]
         public void BackupTreeOpensTripOnIconClick()
+        {
+            WithBackupTree((card, tree) =>
+            {
+                Assert.False(tree.Rows[1].Visible);
+
+                // the icon is the 9x9 square 5 px into the trip cell, centred vertically
+                Draw(tree).Dispose();
+                Rectangle cell = tree.GetCellDisplayRectangle(tree.tripIndex, 0, false);
+                var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 9, cell.Y + cell.Height / 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
+
+                Assert.True(tree.Rows[1].Visible);
+                Assert.True(tree.Rows[2].Visible);
+                Assert.False(tree.Rows[4].Visible);
+            });
+        }
+
+        /// <summary>
+        /// Shows the backup tree of the sample card (with its playing chapter, if given) in a form
+        /// of its own on the UI thread, and runs check on it.
+        /// </summary>
+        private static void WithBackupTree(Action<CardData, TreeDataGridView> check, Func<CardData, ChapterData> playing = null)
         {
             using (CardData card = TestCard.Open())
             {
@@ -563,18 +550,12 @@ namespace SportsDriveRecorder.Tests
                     {
                         form.Controls.Add(tree);
                         form.Show();
+                        if (playing != null)
+                        {
+                            tree.PlayChapter = playing(card);
+                        }
                         tree.SetData(card);
-                        Assert.False(tree.Rows[1].Visible);
-
-                        // the icon is the 9x9 square 5 px into the trip cell, centred vertically
-                        Draw(tree).Dispose();
-                        Rectangle cell = tree.GetCellDisplayRectangle(tree.tripIndex, 0, false);
-                        var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 9, cell.Y + cell.Height / 2, 0);
-                        typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { e });
-
-                        Assert.True(tree.Rows[1].Visible);
-                        Assert.True(tree.Rows[2].Visible);
-                        Assert.False(tree.Rows[4].Visible);
+                        check(card, tree);
                         form.Close();
                     }
                 });
