@@ -161,6 +161,8 @@ namespace SportsDriveRecorder
             // pnlPlayMoviePanelのParent
             pnlCenter.Controls.Add(pnlPlayMoviePanel);
             pnlCenter.Controls.Add(pnlBottom);
+            // Docked first, as in the designer (Mono's Add leaves a control that is already there where it is)
+            pnlBottom.SendToBack();
 
             // playMoviePanelからToolTipを解除する
             playMoviePanel.OtherTooltip = null;

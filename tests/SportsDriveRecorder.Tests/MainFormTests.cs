@@ -202,6 +202,15 @@ namespace SportsDriveRecorder.Tests
             Assert.True(Until(() => form.PlayMov.FindForm() == full));
             Ui.Run(() => Ui.Find<PictureToggleButton>(full, "btnFullScreen").PerformClick());
             Assert.True(Until(() => full.IsDisposed && form.PlayMov.FindForm() == form));
+            // Back in the window, the charts lie below the player again and leave its buttons in sight.
+            Assert.True(Until(() =>
+            {
+                Control bottom = Ui.Find<Control>(form, "pnlBottom");
+                Rectangle play = Ui.Find<PictureButton>(form.PlayMov, "btnMoviePlay").RectangleToScreen(new Rectangle(Point.Empty, Ui.Find<PictureButton>(form.PlayMov, "btnMoviePlay").Size));
+                return !Ui.Find<Control>(form, "pnlPlayMoviePanel").Bounds.IntersectsWith(bottom.Bounds)
+                    && !bottom.RectangleToScreen(bottom.ClientRectangle).IntersectsWith(play)
+                    && form.RectangleToScreen(form.ClientRectangle).Contains(play);
+            }));
 
             // The camera-layout dialog hides the in-vehicle camera's screen and shows it again.
             SetCamera("chkInvehicle", false);
