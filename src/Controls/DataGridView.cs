@@ -33,6 +33,13 @@ namespace SportsDriveRecorder.Controls
         private int beforeRowIndex = -1;
         private int lastRowIndex = -1;
 
+        /// <summary>
+        /// Set while a click or a key changes the row: the selection changes of its steps are
+        /// held back (selectionChangedHeld) and told once when it is done.
+        /// </summary>
+        private bool holdSelectionChanged;
+        private bool selectionChangedHeld;
+
         private readonly ImageScrollBar imageScrollBar;
 
         public DataGridView()
@@ -304,8 +311,50 @@ namespace SportsDriveRecorder.Controls
 
         protected override void OnSelectionChanged(EventArgs e)
         {
+            if (this.holdSelectionChanged)
+            {
+                this.selectionChangedHeld = true;
+                return;
+            }
             this.TrackCurrentRow();
             base.OnSelectionChanged(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            this.HoldSelectionChanged(() => base.OnMouseDown(e));
+        }
+
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            bool processed = false;
+            this.HoldSelectionChanged(() => processed = base.ProcessDataGridViewKey(e));
+            return processed;
+        }
+
+        /// <summary>
+        /// Mono raises SelectionChanged at each step of a row change made by a click or a key
+        /// (the old row cleared, the new one selected, the bound list's position moved), while
+        /// the rest of the change is still to come; a handler that goes back to the row before
+        /// (SelectBeforeRow) is then undone by that rest. As in .NET, the change is told once,
+        /// when it is done.
+        /// </summary>
+        private void HoldSelectionChanged(Action change)
+        {
+            this.holdSelectionChanged = true;
+            this.selectionChangedHeld = false;
+            try
+            {
+                change();
+            }
+            finally
+            {
+                this.holdSelectionChanged = false;
+                if (this.selectionChangedHeld)
+                {
+                    this.OnSelectionChanged(EventArgs.Empty);
+                }
+            }
         }
 
         protected override void OnScroll(ScrollEventArgs e)

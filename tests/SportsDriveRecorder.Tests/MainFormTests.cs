@@ -361,13 +361,15 @@ namespace SportsDriveRecorder.Tests
             Assert.Equal(new[] { 1000, 4500 }, new[] { Bar<int>("stopWatchStart"), Bar<int>("stopWatchStop") });
             Assert.Equal(StopWatchStatus.Stop, Bar<StopWatchStatus>("stopWatchStatus"));
 
-            // Another trip would lose the laps: Cancel keeps the trip, OK resets and changes.
-            SelectRowNoWait("tabRec", "dgvRec", 1);
-            Assert.All(AnswerAll("Cancel"), t => Assert.Equal(Resources.MessageBoxQuestionStopWatch, t));
+            // Another trip would lose the laps: Cancel keeps the trip, OK on the same row then resets and changes.
+            ClickRowNoWait("tabRec", "dgvRec", 1);
+            Assert.Equal(new[] { Resources.MessageBoxQuestionStopWatch }, AnswerAll("Cancel"));
             Assert.Contains("260101120000", Ui.Get(() => form.PlayMov.ChapterDataList[0].PathMp4));
+            Assert.Equal(new[] { 0, 0 }, Ui.Get(() => new[] { Ui.Find<System.Windows.Forms.DataGridView>(form, "dgvRec").CurrentRow.Index,
+                Ui.Find<System.Windows.Forms.DataGridView>(form, "dgvRec").SelectedRows.Cast<DataGridViewRow>().Single().Index }));
             Assert.Equal(StopWatchStatus.Stop, Ui.Get(() => watch.Status));
-            SelectRowNoWait("tabRec", "dgvRec", 1);
-            Assert.All(AnswerAll("OK"), t => Assert.Equal(Resources.MessageBoxQuestionStopWatch, t));
+            ClickRowNoWait("tabRec", "dgvRec", 1);
+            Assert.Equal(new[] { Resources.MessageBoxQuestionStopWatch }, AnswerAll("OK"));
             Assert.True(Until(() => form.PlayMov.ChapterDataList.Count > 0 && form.PlayMov.ChapterDataList[0].PathMp4.Contains("260101130000")));
             Assert.Equal(StopWatchStatus.Ready, Ui.Get(() => watch.Status));
             Assert.Empty(Bar<List<int>>("stopWatchLaps"));
@@ -376,9 +378,7 @@ namespace SportsDriveRecorder.Tests
         }
 
         /// <summary>
-        /// Answers the message boxes that open one after another (mono raises SelectionChanged
-        /// for the old row's deselection too, so a row change may ask more than once), and
-        /// returns their texts.
+        /// Answers the message boxes that open one after another, and returns their texts.
         /// </summary>
         private static List<string> AnswerAll(string answer)
         {
@@ -396,13 +396,21 @@ namespace SportsDriveRecorder.Tests
                 .GetValue(Ui.Descendants(form.PlayMov).OfType<PlayTrackBar>().First()));
         }
 
-        private void SelectRowNoWait(string tab, string grid, int row)
+        /// <summary>
+        /// Clicks a row of a list on its tab with the mouse, without waiting (it may ask first).
+        /// </summary>
+        private void ClickRowNoWait(string tab, string grid, int row)
         {
             Ui.Post(() =>
             {
                 Ui.Find<Controls.TabControl>(form, "tabControl").SelectedTab = Ui.Find<TabPage>(form, tab);
                 System.Windows.Forms.DataGridView dgv = Ui.Find<System.Windows.Forms.DataGridView>(form, grid);
-                dgv.CurrentCell = dgv.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                Rectangle cell = dgv.GetCellDisplayRectangle(dgv.Rows[row].Cells.Cast<DataGridViewCell>().First(c => c.Visible).ColumnIndex, row, true);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+                {
+                    typeof(System.Windows.Forms.DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dgv, new object[] { click });
+                }
             });
         }
 
