@@ -3264,7 +3264,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 0.05 times speed.
+        ///   Looks up a localized string similar to 0.5 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_005 {
             get {
@@ -3273,7 +3273,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Playback speed 0.1 times speed.
+        ///   Looks up a localized string similar to Playback speed 1.0 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_010 {
             get {
@@ -3282,7 +3282,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Playback speed 0.2 times speed.
+        ///   Looks up a localized string similar to Playback speed 2.0 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_020 {
             get {
@@ -3291,7 +3291,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Playback speed 0.3 times speed.
+        ///   Looks up a localized string similar to Playback speed 3.0 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_030 {
             get {
@@ -3300,7 +3300,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 0.5 times speed.
+        ///   Looks up a localized string similar to 5.0 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_050 {
             get {
@@ -3309,7 +3309,7 @@ namespace SportsDriveRecorder.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 1.0 times speed.
+        ///   Looks up a localized string similar to 10.0 times speed.
         /// </summary>
         internal static string TEXT_PLAY_SPEED_100 {
             get {

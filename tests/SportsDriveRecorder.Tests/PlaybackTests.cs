@@ -215,6 +215,8 @@ namespace SportsDriveRecorder.Tests
                 Find<ImageTrackBar>("trcPlaySpeed").Value = 2;
             });
             Assert.True(Ui.Get(() => panel.IsSettingRatePlay));
+            // The label tells the rate that is set.
+            Assert.Equal("2.0", System.Text.RegularExpressions.Regex.Match(Ui.Get(() => Find<Label>("lblPlaySpeedRate").Text), @"\d+\.\d+").Value);
             var clock = System.Diagnostics.Stopwatch.StartNew();
             Ui.Run(() => panel.Play());
             Thread.Sleep(1200);
