@@ -206,7 +206,8 @@ namespace SportsDriveRecorder.Tests
             Assert.True(Until(() =>
             {
                 Control bottom = Ui.Find<Control>(form, "pnlBottom");
-                Rectangle play = Ui.Find<PictureButton>(form.PlayMov, "btnMoviePlay").RectangleToScreen(new Rectangle(Point.Empty, Ui.Find<PictureButton>(form.PlayMov, "btnMoviePlay").Size));
+                Control button = Ui.Find<PictureButton>(form.PlayMov, "btnMoviePlay");
+                Rectangle play = button.RectangleToScreen(new Rectangle(Point.Empty, button.Size));
                 return !Ui.Find<Control>(form, "pnlPlayMoviePanel").Bounds.IntersectsWith(bottom.Bounds)
                     && !bottom.RectangleToScreen(bottom.ClientRectangle).IntersectsWith(play)
                     && form.RectangleToScreen(form.ClientRectangle).Contains(play);
