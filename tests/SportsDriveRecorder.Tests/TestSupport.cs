@@ -15,6 +15,17 @@ namespace SportsDriveRecorder.Tests
     /// </summary>
     public static class TestCard
     {
+        /// <summary>
+        /// An opened card's thumbnail thread makes a Control (CardData.GetPathProtectThumbnail).
+        /// Under mono the first Control of the process picks the thread that gets every
+        /// BackgroundWorker's events, so the UI thread makes it first, as frmMain does in the
+        /// program before any card opens.
+        /// </summary>
+        static TestCard()
+        {
+            Ui.Run(() => { });
+        }
+
         private static readonly Lazy<string> master = new Lazy<string>(() => Copy(null));
 
         /// <summary>The shared card's root (open its MOVE folder); tests must not change it.</summary>
