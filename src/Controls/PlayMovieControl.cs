@@ -1921,7 +1921,7 @@ namespace SportsDriveRecorder.Controls
 
                     // For the 22 model, a slot whose camera is marked as a short trip on the left
                     // or right never gets a filter. The not-found event fires, the current filter
-                    // is paused and dropped without being disposed, and the build fails.
+                    // is paused and released, and the build fails.
                     if(DALVADEXModel.DALVADEX22 == VersionInfo.dalvadexModel && !this.FileSelection)
                     {
                         if(filePath.Contains("_M"))
@@ -1933,7 +1933,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
 
                                 return false;
@@ -1946,7 +1946,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
                                 return false;
                             }
@@ -1961,7 +1961,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
 
                                 return false;
@@ -1974,7 +1974,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
 
                                 return false;
@@ -1989,7 +1989,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
 
                                 return false;
@@ -2002,7 +2002,7 @@ namespace SportsDriveRecorder.Controls
                                 if (this.activeMf != null)
                                 {
                                     this.activeMf.PauseClip(false);
-                                    this.activeMf = null;
+                                    this.ReleasePlayMovieFilter(ref this.activeMf);
                                 }
 
                                 return false;
@@ -2425,14 +2425,14 @@ namespace SportsDriveRecorder.Controls
                 int leftSeek = (int)PictureDataUtil.GetMovieTimeStamp(this.valueInfo.ChapterDataList, this.playMovPnl.MainSeek);
                 // A side slot stops at the main position plus its correction. A negative result at
                 // value 0 means this recording starts later than the main one: the slot is marked
-                // as a short trip and blacked out, and its filter reference is dropped.
+                // as a short trip and blacked out, and its filter is released.
                 this.activeMf.StopClip(leftSeek + this.playMovPnl.HoseiDeltaTLeft, true);
                 if (leftSeek + this.playMovPnl.HoseiDeltaTLeft < 0 && !this.IsBlackScreen && this.playMovPnl.Value == 0)
                 {
                     this.playMovPnl.LeftIsShortTrip = true;
                     this.SetBlackScreen(true);
                     this.IsBlackScreen = true;
-                    this.activeMf = null;
+                    this.ReleasePlayMovieFilter(ref this.activeMf);
                 }
             }
 
@@ -2445,7 +2445,7 @@ namespace SportsDriveRecorder.Controls
                     this.playMovPnl.RightIsShortTrip = true;
                     this.SetBlackScreen(true);
                     this.IsBlackScreen = true;
-                    this.activeMf = null;
+                    this.ReleasePlayMovieFilter(ref this.activeMf);
                 }
             }
         }
