@@ -332,6 +332,8 @@ namespace SportsDriveRecorder.Controls
 		{
 			base.OnKeyDown(e);
 
+			if (this.CurrentRow == null) return;
+
 			switch (e.KeyData) {
 				case Keys.Left: //←キー
 					// Left always collapses and Right always expands; ChangeExpand returns at once
@@ -567,7 +569,7 @@ namespace SportsDriveRecorder.Controls
 		{
 			var pathList =
 				(from row in this.tblBackup.AsEnumerable()
-				 select new { row, check_trip = row.Field<bool>(this.colTrip) } into a
+				 select new { row, check_trip = row.Field<CheckStatus>(this.colTrip) == CheckStatus.On } into a
 				 select new { a, check_chap = a.row.Field<bool>(this.colChapter) } into b
 				 select new { b, data = b.a.row.Field<ChapterData>(this.colChapterData) } into c
 				 where c.b.a.check_trip && c.b.check_chap && !String.IsNullOrEmpty(c.data.PathMove)

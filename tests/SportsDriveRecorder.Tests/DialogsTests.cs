@@ -319,6 +319,39 @@ namespace SportsDriveRecorder.Tests
             }
         }
 
+        [Fact]
+        public void ArrowKeysOnAnEmptyCleanupListDoNothing()
+        {
+            string backup = NewBackupFolder();
+            try
+            {
+                foreach (string movie in Directory.GetFiles(Path.Combine(backup, "bk1"), "*.MP4", SearchOption.AllDirectories))
+                {
+                    File.Delete(movie);
+                }
+                BackupFolderSelectDialog select;
+                CleanupDialog cleanup = OpenCleanup(backup, out select);
+                // A folder without movies cannot be read: the dialog warns and opens with an empty list.
+                Ui.AnswerMessageBox("OK");
+                TreeDataGridView grid = Ui.Get(() => Ui.Find<TreeDataGridView>(cleanup, "dgvBackup"));
+                Ui.Run(() =>
+                {
+                    // The key messages go through the grid's window procedure, as a key press does.
+                    System.Reflection.MethodInfo wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    foreach (Keys key in new[] { Keys.Left, Keys.Right })
+                    {
+                        wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x100, (IntPtr)key, IntPtr.Zero) });
+                    }
+                });
+                Close(cleanup);
+                Close(select);
+            }
+            finally
+            {
+                Directory.Delete(backup, true);
+            }
+        }
+
         #endregion
 
         #region Settings
