@@ -682,8 +682,11 @@ namespace SportsDriveRecorder.Dialogs
                 //トリップの件数と選択した件数が等しければすべて選択されているためすべてのチャプターの位置情報ファイル取得
                 if (startChapter == td.ChapterDataList.Count)
                 {
-                    sub = GetCheckedItems();
-                    cardPathList.AddRange(sub);
+                    foreach (ChapterData cd in td.ChapterDataList)
+                    {
+                        sub = GetRemainingItems(cd.PathMp4);
+                        cardPathList.AddRange(sub.Where(s => !cardPathList.Contains(s)).ToList());
+                    }
                 }
                 else    // 終わりのチャプター以外にチェックがあるかないか調べます。
                 {
