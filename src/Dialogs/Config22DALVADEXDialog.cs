@@ -241,9 +241,9 @@ namespace SportsDriveRecorder.Dialogs
                     try
                     {
                         int? qualityMode = settingInfo.GetQualityMode();
-                        // A quality of 2 passes the range check but has no row in tblQuality. Only
-                        // Id 0 and 1 exist to select.
-                        if ( qualityMode != null && SettingInfo.checkRange(qualityMode.Value, 0, 2, true) )
+                        // Only Id 0 and 1 exist in tblQuality, so any other value keeps the Init
+                        // default.
+                        if ( qualityMode != null && SettingInfo.checkRange(qualityMode.Value, 0, 1, true) )
                         {
                             cmbQuality.SelectedValue = qualityMode.Value;
                         }

@@ -405,6 +405,33 @@ namespace SportsDriveRecorder.Tests
         }
 
         [Fact]
+        public void Config22ShowsAndWritesStandardForAQualityItHasNoChoiceFor()
+        {
+            string card = NewSettingCard();
+            try
+            {
+                SettingInfo cardInfo = new SettingInfo();
+                cardInfo.Load_SETINF(Path.Combine(card, "SET", "SETINF.DAT"));
+                cardInfo.SetQualityMode(2);
+                Config22DALVADEXDialog dialog = ShowModal(() => new Config22DALVADEXDialog { DirPathCard = card, SettingInfo = cardInfo });
+                Assert.Equal(0, Ui.Get(() => Ui.Find<ComboBox>(dialog, "cmbQuality").SelectedIndex));
+                Press(dialog, "btnOk");
+                Assert.Equal(Resources.MessageBoxWriteInfoFile, Ui.AnswerMessageBox("OK"));
+                Assert.Equal(Resources.MessageBoxSetupSaved_SDCardReflect, Ui.AnswerMessageBox("OK"));
+                Assert.True(WaitClosed(dialog));
+                Ui.Run(dialog.Dispose);
+
+                SettingInfo written = new SettingInfo();
+                written.Load(Path.Combine(card, "SET", "GROUP.DAT"));
+                Assert.Equal(0, written.GetQualityMode());
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
         public void ConfigDialogWritesSettingsThatReadBackEqual()
         {
             string card = NewSettingCard();
