@@ -463,7 +463,8 @@ namespace SportsDriveRecorder.Types
 						if (File.Exists(path))
 						{
 							// FX-4Kモデル対応のCutの場合対象画像に補正を入れる、串刺画像のみ更新する
-							if(GetPictureData(true).Video.IsCutVideo == true)
+							PictureData pictureData = GetPictureData(true);
+							if(pictureData != null && pictureData.Video.IsCutVideo == true)
 							{
 								using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(path))
 								{
