@@ -619,7 +619,7 @@ namespace SportsDriveRecorder.Types
             // Each vehicle-number byte is BCD. ToString("X2") turns the byte's nibbles into
             // decimal digits, so 0x12 reads as 12. This also applies to the other single-byte
             // getters that use the same pattern.
-            if (this.vehicleNum != null)
+            if (this.vehicleNum != null && this.vehicleNum[0] != NODATA)
             {
                 return int.Parse(this.vehicleNum[0].ToString("X2"));
             }
@@ -634,7 +634,7 @@ namespace SportsDriveRecorder.Types
         /// </summary>
         public int? GetVehicleNumber2()
         {
-            if (this.vehicleNum != null)
+            if (this.vehicleNum != null && this.vehicleNum[1] != NODATA)
             {
                 return int.Parse(this.vehicleNum[1].ToString("X2"));
             }
@@ -649,7 +649,7 @@ namespace SportsDriveRecorder.Types
         /// </summary>
         public int? GetVehicleNumber3()
         {
-            if (this.vehicleNum != null)
+            if (this.vehicleNum != null && this.vehicleNum[2] != NODATA)
             {
                 return int.Parse(this.vehicleNum[2].ToString("X2"));
             }
@@ -664,7 +664,7 @@ namespace SportsDriveRecorder.Types
         /// </summary>
         public int? GetVehicleNumber4()
         {
-            if (this.vehicleNum != null)
+            if (this.vehicleNum != null && this.vehicleNum[3] != NODATA)
             {
                 return int.Parse(this.vehicleNum[3].ToString("X2"));
             }
