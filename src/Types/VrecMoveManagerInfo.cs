@@ -452,7 +452,7 @@ namespace SportsDriveRecorder.Types
                     // 2000 gives 1.0. X and Y are only divided by 1000.
                     gZ = ((double)DataLibrary.Util.DataUtility.ConvertToDecimalG(tmpS) - 1000) / 1000.0;
                     // 速度
-                    speed = DataLibrary.Util.DataUtility.toUShort(data, 28) / 10;
+                    speed = DataLibrary.Util.DataUtility.toUShort(data, 28) / 10.0;
                     // カメラ種別
                     cameraType = DataLibrary.Util.DataUtility.toByte(data, 32);
                     // タイムスタンプ
@@ -553,7 +553,7 @@ namespace SportsDriveRecorder.Types
 
                     }
                     // 速度
-                    speed = DataLibrary.Util.DataUtility.toUShort(data, 12) / 10;
+                    speed = DataLibrary.Util.DataUtility.toUShort(data, 12) / 10.0;
 
                     // 加速度X軸	
                     uint len = 2;
