@@ -617,7 +617,8 @@ namespace SportsDriveRecorder.Util
             Image image = null;
             using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
-                image = Image.FromStream(fs);
+                MemoryStream ms = new MemoryStream(new BinaryReader(fs).ReadBytes((int)fs.Length));
+                image = Image.FromStream(ms);
             }
             return image;
         }
