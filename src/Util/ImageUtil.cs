@@ -66,7 +66,7 @@ namespace SportsDriveRecorder.Util
                     int paddingrightWidth = (src.Width - outlineLeftWidth) - paddingLeftWidth;
 
                     //左枠線描画
-                    if (widenX > 0)
+                    if (outlineLeftWidth > 0)
                     {
                         Rectangle srcRectangleLeft = new Rectangle(widenX, 0, outlineLeftWidth, src.Height);
                         Rectangle dstRectangleLeft = new Rectangle(paddingLeftWidth, 0,
