@@ -797,6 +797,7 @@ namespace SportsDriveRecorder
             // use index -1 and are skipped.
             if ((e.PaintParts & DataGridViewPaintParts.Background) == DataGridViewPaintParts.Background && e.ColumnIndex >= 0 && e.RowIndex >= 0 && (this.dgvEvent.Columns[e.ColumnIndex].DataPropertyName == this.colEventDateString.ColumnName))
             {
+                e.PaintBackground(e.ClipBounds, true);
                 var dataRowView = (DataRowView)this.dgvEvent.Rows[e.RowIndex].DataBoundItem;
                 MoveProtectInfo protectInfo = (MoveProtectInfo)dataRowView.Row[this.colEventMoveProtectInfo];
                 string move_event_list_type;
@@ -855,6 +856,7 @@ namespace SportsDriveRecorder
                 // are painted without it to avoid covering the label.
                 DataGridViewPaintParts paintParts = e.PaintParts & ~DataGridViewPaintParts.Background;
                 e.Paint(e.ClipBounds, paintParts);
+                e.Handled = true;
             }
         }
 
