@@ -69,6 +69,7 @@ namespace SportsDriveRecorder
                         if ((e.ColumnIndex >= 0) && (e.RowIndex >= 0)
                                 && (this.dgvChapter.Columns[e.ColumnIndex].DataPropertyName == this.colChapterDateString.ColumnName))
                         {
+                            e.PaintBackground(e.ClipBounds, true);
                             // The hidden chapter-data column must hold a ChapterData for every
                             // bound row, or this cast throws while painting.
                             ChapterData chapterData = (ChapterData)((DataRowView)this.dgvChapter.Rows[e.RowIndex].DataBoundItem).Row[this.colChapterChapterData];
@@ -90,6 +91,7 @@ namespace SportsDriveRecorder
                             // Every part except the background is painted here, so the text and
                             // borders are drawn without painting over the icon just placed.
                             e.Paint(e.ClipBounds, paintPart);
+                            e.Handled = true;
                         }
                     }
                 }
@@ -121,6 +123,7 @@ namespace SportsDriveRecorder
                     // セル背景を描画時
                     if ((e.PaintParts & DataGridViewPaintParts.Background) == DataGridViewPaintParts.Background)
                     {
+                        e.PaintBackground(e.ClipBounds, true);
                         // 対象セルが日付セルの場合、ロゴの描画確認
                         if ((e.ColumnIndex >= 0) && (e.RowIndex >= 0)
                                 && (this.dgvRec.Columns[e.ColumnIndex].DataPropertyName == this.colRecDateString.ColumnName))
@@ -148,6 +151,7 @@ namespace SportsDriveRecorder
                         // so every cell whose background is requested gets its non-background
                         // parts painted here.
                         e.Paint(e.ClipBounds, paintPart);
+                        e.Handled = true;
                     }
                 }
             }
