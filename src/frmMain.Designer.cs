@@ -1219,7 +1219,7 @@ namespace SportsDriveRecorder
             this.sMeterAnalog.HandImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_bar;
             this.sMeterAnalog.HandImageGpsOff = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_bar_td;
             resources.ApplyResources(this.sMeterAnalog, "sMeterAnalog");
-            this.sMeterAnalog.MeterImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_MPH;
+            this.sMeterAnalog.MeterImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter;
             this.sMeterAnalog.MeterRadius = 61;
             this.sMeterAnalog.Name = "sMeterAnalog";
             this.sMeterAnalog.PosHandCenter = new System.Drawing.Point(9, 63);
@@ -1251,7 +1251,7 @@ namespace SportsDriveRecorder
             this.sMeterMPHAnalog.Duration = 700;
             this.sMeterMPHAnalog.HandImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_bar;
             this.sMeterMPHAnalog.HandImageGpsOff = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_bar_td;
-            this.sMeterMPHAnalog.MeterImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter;
+            this.sMeterMPHAnalog.MeterImage = global::SportsDriveRecorder.Properties.Resources.parts_speed_meter_MPH;
             this.sMeterMPHAnalog.MeterRadius = 61;
             this.sMeterMPHAnalog.Name = "sMeterMPHAnalog";
             this.sMeterMPHAnalog.PosHandCenter = new System.Drawing.Point(9, 63);
