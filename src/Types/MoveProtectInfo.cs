@@ -308,7 +308,7 @@ namespace SportsDriveRecorder.Types
 							}
 
 							// 速度
-							speed = DataUtility.toUShort(data, 220) / 10;
+							speed = DataUtility.toUShort(data, 220) / 10.0;
 
 							// 加速度（2の補数を求める変換）
 							// X軸
@@ -369,7 +369,7 @@ namespace SportsDriveRecorder.Types
 							}
 
 							// 速度
-							speed = DataUtility.toUShort(data, 316) / 10;
+							speed = DataUtility.toUShort(data, 316) / 10.0;
 
 							// 加速度（2の補数を求める変換）
 							// X軸
@@ -428,7 +428,7 @@ namespace SportsDriveRecorder.Types
 							}
 
 							// 速度
-							speed = DataUtility.toUShort(data, 124) / 10;
+							speed = DataUtility.toUShort(data, 124) / 10.0;
 
 							// 加速度（2の補数を求める変換）
 							// X軸
@@ -514,7 +514,7 @@ namespace SportsDriveRecorder.Types
 						}
 
 						// 速度
-						speed = DataUtility.toUShort(data, 12) / 10;
+						speed = DataUtility.toUShort(data, 12) / 10.0;
 
 						// 加速度（2の補数を求める変換）
 						// X軸
