@@ -51,8 +51,8 @@ namespace SportsDriveRecorder.Tests
         }
 
         /// <summary>
-        /// Opens a card as frmMain.6.cs does: a first load while the model is unknown, then, if it
-        /// asks for a reload, the model set from the file version as frmMain.9.cs CheckFileVersion
+        /// Opens a card as frmMain.FileAndScreens.cs does: a first load while the model is unknown, then, if it
+        /// asks for a reload, the model set from the file version as frmMain.SettingsAndWindow.cs CheckFileVersion
         /// sets it and a second load.
         /// </summary>
         private static CardData OpenAsTheViewer(string move, string version)

@@ -567,7 +567,7 @@ namespace SportsDriveRecorder.Tests
         #region 一覧のサムネイル
 
         /// <summary>
-        /// frmMain's lists (frmMain.Designer.cs dgvRec, frmMain.7.cs UpdateRecList) add a row with
+        /// frmMain's lists (frmMain.Designer.cs dgvRec, frmMain.ViewUpdates.cs UpdateRecList) add a row with
         /// its thumbnail cell left DBNull until the thumbnail is made; painting it must not throw
         /// and must draw no image there.
         /// </summary>

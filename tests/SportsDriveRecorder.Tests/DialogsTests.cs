@@ -492,7 +492,7 @@ namespace SportsDriveRecorder.Tests
             using (CardData card = TestCard.Open())
             {
                 StopWatchDialog dialog = Ui.Get(() => new StopWatchDialog());
-                // What the main form hands on to the play track bar at each change (frmMain.5.cs).
+                // What the main form hands on to the play track bar at each change (frmMain.ListEvents.cs).
                 System.Collections.Generic.List<string> changes = new System.Collections.Generic.List<string>();
                 Ui.Run(() =>
                 {
@@ -501,7 +501,7 @@ namespace SportsDriveRecorder.Tests
                     dialog.SetContents(card.TripList[0].ChapterDataList);
                     dialog.Show();
                 });
-                // The main form passes every new playback position on (frmMain.4.cs).
+                // The main form passes every new playback position on (frmMain.PlaybackEvents.cs).
                 Action<int, string> playTo = (position, button) => Ui.Run(() =>
                 {
                     dialog.CurrentSumFrameTimeSpan = position;
@@ -584,7 +584,7 @@ namespace SportsDriveRecorder.Tests
         }
 
         /// <summary>
-        /// Opens the backup dialog as frmMain.2.cs does, with the first chapter as the playing one.
+        /// Opens the backup dialog as frmMain.FormAndMenuEvents.cs does, with the first chapter as the playing one.
         /// </summary>
         private static BackupDialog ShowBackup(CardData card, string pathBackup, string folderName)
         {
@@ -612,7 +612,7 @@ namespace SportsDriveRecorder.Tests
         }
 
         /// <summary>
-        /// The backup folder list in cleanup mode, opened as frmMain.2.cs opens it (no file is
+        /// The backup folder list in cleanup mode, opened as frmMain.FormAndMenuEvents.cs opens it (no file is
         /// open, so no MainForm or OpenSourcePath), then the first backup folder of the list.
         /// </summary>
         private static CleanupDialog OpenCleanup(string pathBackup, out BackupFolderSelectDialog select)

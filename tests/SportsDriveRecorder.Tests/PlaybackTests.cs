@@ -32,7 +32,7 @@ namespace SportsDriveRecorder.Tests
         private PlayMoviePanel panel;
 
         /// <summary>
-        /// A main form that has read a card (frmMain.6.cs OpenFile/ReadFile), whose panel is hosted
+        /// A main form that has read a card (frmMain.FileAndScreens.cs OpenFile/ReadFile), whose panel is hosted
         /// in a form of the test's own; front camera in the main window, rear left, in-vehicle right.
         /// </summary>
         public PlaybackTests()
@@ -175,7 +175,7 @@ namespace SportsDriveRecorder.Tests
 
         /// <summary>
         /// The chapter buttons jump to chapter starts within the trip; the trip buttons ask the
-        /// main form for the trip beside (frmMain.4.cs playMoviePanel_NextTrip), and are enabled
+        /// main form for the trip beside (frmMain.PlaybackEvents.cs playMoviePanel_NextTrip), and are enabled
         /// as it says.
         /// </summary>
         [Fact]
@@ -297,7 +297,7 @@ namespace SportsDriveRecorder.Tests
 
         /// <summary>
         /// frmMain's sub-window button: the sub window's camera becomes the main one and the
-        /// position is kept, also for a trip opened at its second chapter (frmMain.3.cs, a click
+        /// position is kept, also for a trip opened at its second chapter (frmMain.ToolButtonEvents.cs, a click
         /// in the chapter list).
         /// </summary>
         [Fact]
@@ -337,7 +337,7 @@ namespace SportsDriveRecorder.Tests
         /// <summary>
         /// A shock plays the window the card gives it (trip 1 from 0 to 10000, the shock at 7500)
         /// with the seconds to the shock shown; a parking event its window from 1000 in trip 2
-        /// (frmMain.8.cs ChangeEventSelectRow, ChangeSurveillanceSelectRow).
+        /// (frmMain.SelectionAndCapture.cs ChangeEventSelectRow, ChangeSurveillanceSelectRow).
         /// </summary>
         [Fact]
         public void EventsPlayTheirTimeWindows()
@@ -467,7 +467,7 @@ namespace SportsDriveRecorder.Tests
         #region ヘルパー
 
         /// <summary>
-        /// Opens a trip at a chapter as frmMain.8.cs ChangeRecSelectRow does.
+        /// Opens a trip at a chapter as frmMain.SelectionAndCapture.cs ChangeRecSelectRow does.
         /// </summary>
         private void OpenTrip(int trip, int chapter = 0, CardData from = null)
         {
