@@ -51,9 +51,9 @@ namespace SportsDriveRecorder
                 // The management file path is rebuilt and checked on disk for every cell paint, so
                 // the icon appears or disappears as soon as that file exists or goes away under
                 // the opened source.
-                string forideathumbnailPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", Const.CommonConst.FILE_NAME_VREC));
+                string vrecPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", Const.CommonConst.FILE_NAME_VREC));
                 // 22HACモデルでファイル未選択、かつ管理ファイルが存在する場合
-                if (CommonConst.DALVADEXModel.Beta == VersionInfo.dalvadexModel && this.IsFileSelected == false && System.IO.File.Exists(forideathumbnailPath))
+                if (CommonConst.DALVADEXModel.Beta == VersionInfo.dalvadexModel && this.IsFileSelected == false && System.IO.File.Exists(vrecPath))
                 {
                     // セルのロゴを滑らかに表示
                     if (e.Graphics != null)
@@ -110,9 +110,9 @@ namespace SportsDriveRecorder
             {
                 // Same management file check as the chapter list, so both lists show icons only
                 // for the same kind of source.
-                string forideathumbnailPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", Const.CommonConst.FILE_NAME_VREC));
+                string vrecPath = FileUtil.CombinePath(cardData.OpenSourcePath, FileUtil.CombinePath("MOVEINFO", Const.CommonConst.FILE_NAME_VREC));
                 // 22HACモデルでファイル未選択、かつ管理ファイルが存在する場合
-                if (CommonConst.DALVADEXModel.Beta == VersionInfo.dalvadexModel && this.IsFileSelected == false && System.IO.File.Exists(forideathumbnailPath))
+                if (CommonConst.DALVADEXModel.Beta == VersionInfo.dalvadexModel && this.IsFileSelected == false && System.IO.File.Exists(vrecPath))
                 {
                     // セルのロゴを滑らかに表示
                     if (e.Graphics != null)
