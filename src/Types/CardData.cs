@@ -345,9 +345,13 @@ namespace SportsDriveRecorder.Types
                 // The adventure table has no MOVEINFO fallback and no layout flag.
                 var pathAdvPrct = FileUtil.CombinePath(dcimPath, CommonConst.FILE_NAME_ADVP);
 
-                // Only the first move file is opened to read the file version; an empty card makes
-                // this index throw, so the constructor needs at least one move file.
+                // Only the first move file is opened to read the file version. A card without
+                // move files returns with empty lists, as an unknown version does.
                 var moveFileListByFirstTrip = FileUtil.GetMoveFiles(path);
+                if (moveFileListByFirstTrip.Count == 0)
+                {
+                    return;
+                }
                 var testTrip = new TripData(this, new string[] { moveFileListByFirstTrip[0] }, string.Empty);
                 var w = testTrip.ChapterDataList[0].GetPictureData(true).Video.FileVersion;
 

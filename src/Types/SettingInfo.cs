@@ -1901,8 +1901,8 @@ namespace SportsDriveRecorder.Types
                     byte[] data = new byte[8];
                     Array.Copy(bs, cursol, data, 0, 8);
 
-                    // Records with a bad checksum or an unknown group code are skipped;
-                    // SetByteData returns false for them.
+                    // Records with a bad checksum are skipped and records with an unknown group
+                    // code are kept aside; SetByteData returns false for both.
                     SetByteData(data);
                 };
             }
@@ -2710,7 +2710,13 @@ namespace SportsDriveRecorder.Types
                 }
                 else
                 {
-                    // Unrecognized group codes are reported as false and the record is not kept.
+                    // Unrecognized group codes are kept as they are, to be written back on save,
+                    // and reported as false. The 0xFF padding that Save leaves after the records,
+                    // group code FF FF, is not a record and is not kept.
+                    if (code[0] != NODATA || code[1] != NODATA)
+                    {
+                        this.unknownData.Add(item);
+                    }
                     return false;
                 }
             }

@@ -331,9 +331,10 @@ namespace SportsDriveRecorder.Tests
                 }
                 BackupFolderSelectDialog select;
                 CleanupDialog cleanup = OpenCleanup(backup, out select);
-                // A folder without movies cannot be read: the dialog warns and opens with an empty list.
-                Ui.AnswerMessageBox("OK");
+                // A folder without movies opens with an empty list, and no warning.
+                Assert.Empty(Ui.Get(() => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList()));
                 TreeDataGridView grid = Ui.Get(() => Ui.Find<TreeDataGridView>(cleanup, "dgvBackup"));
+                Assert.Equal(0, Ui.Get(() => grid.RowCount));
                 Ui.Run(() =>
                 {
                     // The key messages go through the grid's window procedure, as a key press does.
@@ -475,6 +476,36 @@ namespace SportsDriveRecorder.Tests
                 written.GetRearRec(out rearOn, out rearOff);
                 Assert.True(rearOn == true && rearOff == false);
                 AssertCarnum(card, 21);
+            }
+            finally
+            {
+                Directory.Delete(card, true);
+            }
+        }
+
+        [Fact]
+        public void ConfigDialogWritesBackARecordOfAGroupItDoesNotKnow()
+        {
+            string card = NewSettingCard();
+            try
+            {
+                // The card's settings file gets one more record, of group 40 01.
+                string setinf = Path.Combine(card, "SET", "SETINF.DAT");
+                byte[] file = File.ReadAllBytes(setinf);
+                byte[] record = { 0x40, 0x01, 0x05, 0xFF, 0xFF, 0xFF, 0xFF, 0x44 };
+                file = file.Take(24 + file[8] * 8).Concat(record).ToArray();
+                file[8]++;
+                File.WriteAllBytes(setinf, file);
+
+                SettingInfo cardInfo = new SettingInfo();
+                cardInfo.Load_SETINF(setinf);
+                ConfigDialog dialog = ShowModal(() => new ConfigDialog { DefaultDirPath = card, SettingInfo = cardInfo });
+                Press(dialog, "btnOk");
+                Assert.Equal(Resources.MessageBoxWriteInfoFile, Ui.AnswerMessageBox("OK"));
+                Assert.Equal(Resources.MessageBoxSetupSaved, Ui.AnswerMessageBox("OK"));
+                Assert.True(WaitClosed(dialog));
+                Ui.Run(dialog.Dispose);
+                Assert.Contains(BitConverter.ToString(record), BitConverter.ToString(File.ReadAllBytes(Path.Combine(card, "SET", "GROUP.DAT"))));
             }
             finally
             {
